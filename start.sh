@@ -1,0 +1,32 @@
+#!/bin/bash
+# Starts one of the programs as a user runs it, with its stand-ins from stubs/:
+#   ./start.sh melvatix [the 7 arguments DorvaVo passes]
+#   ./start.sh dorvavo
+# German locale and Berlin time; HOME is a fresh folder unless HOME_DIR names one;
+# under xvfb-run when there is no display.
+set -e
+cd "$(dirname "$0")"
+ROOT=$(pwd)
+PROGRAM=$1
+shift || true
+./setup.sh >/dev/null
+
+export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
+export HOME=${HOME_DIR:-$(mktemp -d)}
+export STANDIN_RECORD=${STANDIN_RECORD:-$HOME/standin-runs.log}
+echo "HOME=$HOME; the stand-in programs record their runs in $STANDIN_RECORD"
+
+PIDS=""
+trap 'kill $PIDS 2>/dev/null || true' EXIT
+/usr/bin/python3 stubs/vendor_server.py build/stubs 80 & PIDS="$PIDS $!"
+sleep 1
+
+case "$PROGRAM" in
+	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe ;;
+	*) echo "usage: $0 melvatix|dorvavo [arguments]"; exit 2 ;;
+esac
+if [ -n "$DISPLAY" ]; then
+	mono "$EXE" "$@"
+else
+	xvfb-run -a -s "-screen 0 1280x1024x24" mono "$EXE" "$@"
+fi

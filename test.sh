@@ -1,0 +1,9 @@
+#!/bin/bash
+# Builds everything and runs all tests (xunit under mono in xvfb-run, German locale, fresh HOME).
+set -e
+cd "$(dirname "$0")"
+./setup.sh
+RUNNER=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472" -name xunit.console.exe 2>/dev/null | head -1)
+export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
+export HOME=$(mktemp -d)
+xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Release/net48/Tests.dll -noshadow "$@"

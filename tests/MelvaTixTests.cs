@@ -1,0 +1,86 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using MelvaTix;
+using Xunit;
+
+namespace Tests
+{
+	public class MelvaTixTests
+	{
+		[DllImport("libc")]
+		private static extern int unshare(int flags);
+		private const int CLONE_NEWNET = 0x40000000;
+
+		private static string[] Arguments(string path, string url)
+		{
+			// as DorvaVo's frmStart.Check4Update builds them
+			return new[] { "-SOLROZA*Fernabschlag", "-" + path.Replace(" ", "*"), "-" + url, "-setup.exe", "-3.6.0.0", "-01.12.2026", "-DE" };
+		}
+
+		[Fact]
+		public void DownloadsTheSetupIntoThePathAndStartsIt()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "melvatix " + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			string record = Path.Combine(dir, "runs.log");
+			Environment.SetEnvironmentVariable("STANDIN_RECORD", record);
+			byte[] setup = File.ReadAllBytes(UiThread.RepoPath("build", "stubs", "setup.exe"));
+
+			var listener = new HttpListener();
+			int port = 18000 + new Random().Next(1000);
+			listener.Prefixes.Add("http://localhost:" + port + "/");
+			listener.Start();
+			string asked = null;
+			ThreadPool.QueueUserWorkItem(_ =>
+			{
+				HttpListenerContext ctx = listener.GetContext();
+				asked = ctx.Request.Url.AbsolutePath;
+				ctx.Response.ContentLength64 = setup.Length;
+				ctx.Response.OutputStream.Write(setup, 0, setup.Length);
+				ctx.Response.Close();
+			});
+
+			int progress = 0;
+			UiThread.Run(() =>
+			{
+				var form = new frmMain(Arguments(dir, "http://localhost:" + port + "/fernabschlag/update/"));
+				var bar = UiThread.Field<ProgressBar>(form, "progressBar1");
+				form.FormClosing += (s, e) => progress = bar.Value;
+				Application.Run(form);
+			});
+			listener.Stop();
+
+			Assert.Equal("/fernabschlag/update/setup.exe", asked);
+			Assert.Equal(100, progress);
+			Assert.Equal(setup, File.ReadAllBytes(Path.Combine(dir, "setup.exe")));
+			Assert.StartsWith("setup.exe", File.ReadAllText(record));
+		}
+
+		[Fact]
+		public void ServerThatDoesNotAnswerIsReportedAndQuitEnabled()
+		{
+			string label = null;
+			bool quit = false;
+			UiThread.Run(() =>
+			{
+				// a network of its own with nothing in it: the vendor server cannot answer the ping
+				unshare(CLONE_NEWNET);
+				var form = new frmMain(Arguments(Path.GetTempPath(), "http://localhost:1/fernabschlag/update/"));
+				form.Shown += (s, e) =>
+				{
+					label = UiThread.Field<Label>(form, "lblDown").Text;
+					quit = UiThread.Field<Button>(form, "btnQuit").Enabled;
+					form.Close();
+				};
+				Application.Run(form);
+			});
+
+			Assert.Equal(new ClsLang("DE").sCheckSolrozaServerErr, label);
+			Assert.True(quit);
+		}
+	}
+}

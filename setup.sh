@@ -6,7 +6,7 @@ set -e
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 
-PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 ca-certificates"
+PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 fonts-urw-base35 ca-certificates"
 missing=""
 for p in $PACKAGES; do
 	dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -18,9 +18,24 @@ fi
 
 locale -a 2>/dev/null | grep -qi '^de_DE.iso88591$' || localedef -i de_DE -f ISO-8859-1 de_DE.ISO-8859-1
 
+# the clock roll is shown in "Courier New", as on Windows: URW's metric-compatible Courier under that name
+FONTCONF=/etc/fonts/conf.d/99-courier-new.conf
+if [ ! -f $FONTCONF ]; then
+	cat > $FONTCONF <<'XML'
+<?xml version="1.0"?>
+<!DOCTYPE fontconfig SYSTEM "fonts.dtd">
+<fontconfig>
+  <match target="scan">
+    <test name="family"><string>Nimbus Mono PS</string></test>
+    <edit name="family" mode="assign" binding="same"><string>Courier New</string></edit>
+  </match>
+</fontconfig>
+XML
+	fc-cache -f >/dev/null
+fi
+
 # the names the code uses point at this machine
-for name in vendor.example www.fernabschlag.example update.vendor.example help.vendor.example \
-	solroza.example upload.example; do
+for name in solroza.example update.vendor.example; do
 	grep -qE "^127\.0\.0\.1[[:space:]]+$name\$" /etc/hosts || echo "127.0.0.1 $name" >> /etc/hosts
 done
 

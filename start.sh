@@ -18,11 +18,11 @@ echo "HOME=$HOME; the stand-in programs record their runs in $STANDIN_RECORD"
 
 PIDS=""
 trap 'kill $PIDS 2>/dev/null || true' EXIT
-/usr/bin/python3 stubs/vendor_server.py build/stubs 80 & PIDS="$PIDS $!"
-sleep 1
-
 case "$PROGRAM" in
-	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe ;;
+	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe
+		/usr/bin/python3 stubs/vendor_server.py build/stubs 80 & PIDS="$PIDS $!"
+		sleep 1 ;;
+	dorvavo) EXE=001_DorvaVo/bin/Release/net48/DorvaVo.exe ;;
 	*) echo "usage: $0 melvatix|dorvavo [arguments]"; exit 2 ;;
 esac
 if [ -n "$DISPLAY" ]; then

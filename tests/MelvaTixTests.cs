@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using MelvaTix;
@@ -11,10 +10,6 @@ namespace Tests
 {
 	public class MelvaTixTests
 	{
-		[DllImport("libc")]
-		private static extern int unshare(int flags);
-		private const int CLONE_NEWNET = 0x40000000;
-
 		private static string[] Arguments(string path, string url)
 		{
 			// as DorvaVo's frmStart.Check4Update builds them
@@ -28,7 +23,7 @@ namespace Tests
 			Directory.CreateDirectory(dir);
 			string record = Path.Combine(dir, "runs.log");
 			Environment.SetEnvironmentVariable("STANDIN_RECORD", record);
-			byte[] setup = File.ReadAllBytes(UiThread.RepoPath("build", "stubs", "setup.exe"));
+			byte[] setup = File.ReadAllBytes(Ui.RepoPath("build", "stubs", "setup.exe"));
 
 			var listener = new HttpListener();
 			int port = 18000 + new Random().Next(1000);
@@ -45,10 +40,10 @@ namespace Tests
 			});
 
 			int progress = 0;
-			UiThread.Run(() =>
+			Ui.Run(() =>
 			{
 				var form = new frmMain(Arguments(dir, "http://localhost:" + port + "/fernabschlag/update/"));
-				var bar = UiThread.Field<ProgressBar>(form, "progressBar1");
+				var bar = Ui.Field<ProgressBar>(form, "progressBar1");
 				form.FormClosing += (s, e) => progress = bar.Value;
 				Application.Run(form);
 			});
@@ -65,19 +60,17 @@ namespace Tests
 		{
 			string label = null;
 			bool quit = false;
-			UiThread.Run(() =>
+			Ui.Run(() =>
 			{
-				// a network of its own with nothing in it: the vendor server cannot answer the ping
-				unshare(CLONE_NEWNET);
 				var form = new frmMain(Arguments(Path.GetTempPath(), "http://localhost:1/fernabschlag/update/"));
 				form.Shown += (s, e) =>
 				{
-					label = UiThread.Field<Label>(form, "lblDown").Text;
-					quit = UiThread.Field<Button>(form, "btnQuit").Enabled;
+					label = Ui.Field<Label>(form, "lblDown").Text;
+					quit = Ui.Field<Button>(form, "btnQuit").Enabled;
 					form.Close();
 				};
 				Application.Run(form);
-			});
+			}, offline: true);
 
 			Assert.Equal(new ClsLang("DE").sCheckSolrozaServerErr, label);
 			Assert.True(quit);

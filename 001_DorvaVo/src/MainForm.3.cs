@@ -1146,7 +1146,7 @@ namespace DorvaVo
                 sntp = null;
 
                 System.DateTime cPC = System.DateTime.Now;
-                this.StartSendTimeTimer(this.iSendTimeTimeOut);
+                this.StartSendTimeTimer(iSendTimeTimeOut);
 
                 int iMs = cPC.Millisecond;
                 DateTime dtCheck = DateTime.Now;

@@ -821,7 +821,7 @@ namespace DorvaVo
 
 				PdfSharp.Drawing.XPdfFontOptions fontText = new PdfSharp.Drawing.XPdfFontOptions(PdfSharp.Pdf.PdfFontEncoding.Unicode, PdfSharp.Pdf.PdfFontEmbedding.Default);
 				// The PDF uses the same font name and size as the print text box.
-				PdfSharp.Drawing.XFont font = new PdfSharp.Drawing.XFont(rtfPrint.Font.Name, rtfPrint.Font.Size, PdfSharp.Drawing.XFontStyle.Regular, fontText);
+				PdfSharp.Drawing.XFont font = new PdfSharp.Drawing.XFont(rtfPrint.Font.Name, rtfPrint.Font.Size, PdfSharp.Drawing.XFontStyleEx.Regular, fontText);
 
 				for (int iPages = 0; iPages < sPrintPageTxt.Length; iPages++)
 				{

@@ -656,6 +656,7 @@ namespace DorvaVo
 
             listMail = new List<string>();
             CheckLangVersion = true;
+            if (!bInetError && CheckForNewIniLangVersion()) UpdateLanguageFile();
 
             GetIniMailData();
             GetEmailSettings();

@@ -602,6 +602,7 @@ namespace DorvaVo
 		    if (sCheckUrl == "www.solroza.de") {
 		      sCheckUrl = "solroza.de";
 		    }
+		    _cNet = new clsNet(sCheckUrl);
 		
 		 	string sTs = ini.ReadValue("SETTINGS", "timeshift", "0");
 		    Int32 iTS = 0;
@@ -1078,6 +1079,16 @@ namespace DorvaVo
 		}
 		private void MnuLiesMichClick(object sender, EventArgs e)
 		{
+		  // The read-me lies beside the program, like lang.ini.
+		  string sPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "liesmich.txt");
+		  try {
+		    if (! File.Exists(sPath)) {
+		      throw new FileNotFoundException(sPath);
+		    }
+		    Process.Start(sPath);
+		  }catch(Exception) {
+		    MessageBox.Show("Die Liesmich-Datei kann nicht angezeigt werden!", "FEHLER", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		  }
 		}
 		private void MnuInfoClick(object sender, EventArgs e)
 		{

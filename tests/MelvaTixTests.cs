@@ -52,6 +52,8 @@ namespace Tests
 			Assert.Equal("/fernabschlag/update/setup.exe", asked);
 			Assert.Equal(100, progress);
 			Assert.Equal(setup, File.ReadAllBytes(Path.Combine(dir, "setup.exe")));
+			// the setup runs as a process of its own
+			for (int i = 0; i < 100 && !File.Exists(record); i++) Thread.Sleep(100);
 			Assert.StartsWith("setup.exe", File.ReadAllText(record));
 		}
 

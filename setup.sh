@@ -6,7 +6,8 @@ set -e
 cd "$(dirname "$0")"
 ROOT=$(pwd)
 
-PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 fonts-urw-base35 ca-certificates"
+PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 fonts-urw-base35 ca-certificates openssl chrony
+	python3 python3-cryptography"
 missing=""
 for p in $PACKAGES; do
 	dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -34,10 +35,30 @@ XML
 	fc-cache -f >/dev/null
 fi
 
-# the names the code uses point at this machine
-for name in solroza.example update.vendor.example; do
+# the names the code and the stand-ins' settings use point at this machine
+NAMES="vendor.example www.fernabschlag.example update.vendor.example help.vendor.example solroza.example
+	upload.example mail.vendor.example ntp.vendor.example"
+for name in $NAMES; do
 	grep -qE "^127\.0\.0\.1[[:space:]]+$name\$" /etc/hosts || echo "127.0.0.1 $name" >> /etc/hosts
 done
+
+# HTTPS for the vendor-server stand-in: a local CA in the trust store (Mono's too) and its certificate
+CERTS=build/certs
+if [ ! -f $CERTS/server.crt ]; then
+	mkdir -p $CERTS
+	openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj "/CN=DorvaVo stand-in CA" \
+		-keyout $CERTS/ca.key -out $CERTS/ca.crt 2>/dev/null
+	openssl req -newkey rsa:2048 -nodes -subj "/CN=vendor.example" -keyout $CERTS/server.key -out $CERTS/server.csr 2>/dev/null
+	echo "subjectAltName=$(for n in $NAMES; do printf 'DNS:%s,' $n; done | sed 's/,$//')" > $CERTS/san.ext
+	openssl x509 -req -days 825 -in $CERTS/server.csr -CA $CERTS/ca.crt -CAkey $CERTS/ca.key -CAcreateserial \
+		-extfile $CERTS/san.ext -out $CERTS/server.crt 2>/dev/null
+fi
+TRUSTED=/usr/local/share/ca-certificates/dorvavo-stand-in-ca.crt
+if ! cmp -s $CERTS/ca.crt $TRUSTED; then
+	cp $CERTS/ca.crt $TRUSTED
+	update-ca-certificates >/dev/null
+	cert-sync --quiet /etc/ssl/certs/ca-certificates.crt
+fi
 
 dotnet build DorvaVo.slnx -c Release -nologo -v q
 

@@ -16,15 +16,14 @@ export HOME=${HOME_DIR:-$(mktemp -d)}
 export STANDIN_RECORD=${STANDIN_RECORD:-$HOME/standin-runs.log}
 echo "HOME=$HOME; the stand-in programs record their runs in $STANDIN_RECORD"
 
-PIDS=""
-trap 'kill $PIDS 2>/dev/null || true' EXIT
 case "$PROGRAM" in
-	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe
-		/usr/bin/python3 stubs/vendor_server.py build/stubs 80 & PIDS="$PIDS $!"
-		sleep 1 ;;
+	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe ;;
 	dorvavo) EXE=001_DorvaVo/bin/Release/net48/DorvaVo.exe ;;
 	*) echo "usage: $0 melvatix|dorvavo [arguments]"; exit 2 ;;
 esac
+stubs/standins.sh build/vendor-state & STANDINS=$!
+trap 'kill $STANDINS 2>/dev/null || true' EXIT
+sleep 1
 if [ -n "$DISPLAY" ]; then
 	mono "$EXE" "$@"
 else

@@ -3,6 +3,8 @@
 set -e
 cd "$(dirname "$0")"
 ./setup.sh
+# the tests start the stand-ins themselves: stop any left running (they hold ports 80, 443 and 123)
+pkill -f 'stubs/(standins.sh|vendor_server.py|chrony.conf)' || true
 RUNNER=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472" -name xunit.console.exe 2>/dev/null | head -1)
 export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
 export HOME=$(mktemp -d)

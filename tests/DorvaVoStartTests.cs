@@ -8,22 +8,17 @@ namespace Tests
 {
 	public class DorvaVoStartTests
 	{
-		private static clsLanguage Texts()
-		{
-			return new clsLanguage(Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "lang.ini"), "DE");
-		}
-
 		[Fact]
 		public void WithoutVendorServerFrmStartReportsNoInternetAndOkCloses()
 		{
 			var program = Ui.StartDorvaVo(offline: true);
-			var start = Ui.WaitFor<frmStart>(f => Ui.Field<Button>(f, "btnOk").Enabled, 120000);
-			string status = Ui.Get(start, () => Ui.Field<RichTextBox>(start, "rtfStatus").Text);
+			string status;
+			var start = DorvaVoRun.Checked(out status);
 			Ui.Click(start, "btnOk");
 			Ui.Join(program);
 
-			Assert.Contains(Texts().sErrorInternetCon, status);
-			Assert.Contains(Texts().sErrorCloseMsg, status);
+			Assert.Contains(DorvaVoRun.Texts().sErrorInternetCon, status);
+			Assert.Contains(DorvaVoRun.Texts().sErrorCloseMsg, status);
 		}
 
 		[Fact]

@@ -36,9 +36,14 @@ namespace Tests
 		/// </summary>
 		static Ui()
 		{
+			// the programs run many times in this one process, and some of their downloads are never
+			// closed (clsNet.CheckUpdate's reader): a process of each run's own would have a free connection
+			System.Net.ServicePointManager.DefaultConnectionLimit = 1000;
 			var thread = new Thread(() =>
 			{
 				Application.EnableVisualStyles();
+				pump = new Control();
+				pump.CreateControl();
 				foreach (Action a in work.GetConsumingEnumerable()) a();
 			});
 			thread.IsBackground = true;
@@ -47,11 +52,14 @@ namespace Tests
 		}
 
 		public static Exception Failure;
+		private static Task running = Task.FromResult(true);
 
 		/// <summary>Runs body on the UI thread; offline in a network of its own where no server answers.</summary>
 		public static Task Start(Action body, bool offline = false)
 		{
+			EndLeftOver();
 			var done = new TaskCompletionSource<bool>();
+			running = done.Task;
 			Failure = null;
 			work.Add(() =>
 			{
@@ -72,6 +80,20 @@ namespace Tests
 			return done.Task;
 		}
 
+		/// <summary>A program that a failed test left running is closed, so the next test starts alone.</summary>
+		private static void EndLeftOver()
+		{
+			for (int i = 0; i < 60 && !running.IsCompleted; i++)
+			{
+				pump.BeginInvoke((Action)(() =>
+				{
+					foreach (Form f in OpenForms()) f.Dispose();
+					Application.ExitThread();
+				}));
+				running.Wait(1000);
+			}
+		}
+
 		public static void Run(Action body, bool offline = false, int timeoutMs = 120000)
 		{
 			Join(Start(body, offline), timeoutMs);
@@ -79,14 +101,14 @@ namespace Tests
 
 		public static void Join(Task program, int timeoutMs = 120000)
 		{
-			if (!program.Wait(timeoutMs)) throw new TimeoutException("the program did not end");
+			if (!program.Wait(timeoutMs)) throw new TimeoutException("the program did not end" + Shown());
 			if (Failure != null) throw new Exception("UI thread failed", Failure);
 		}
 
-		/// <summary>Starts DorvaVo as a user does: its Main, with a fresh configuration folder.</summary>
-		public static Task StartDorvaVo(bool offline = false)
+		/// <summary>Starts DorvaVo as a user does: its Main, by default with a fresh configuration folder.</summary>
+		public static Task StartDorvaVo(bool offline = false, bool fresh = true)
 		{
-			FreshConfig();
+			if (fresh) FreshConfig();
 			MethodInfo main = typeof(DorvaVo.MainForm).Assembly.EntryPoint;
 			return Start(() => main.Invoke(null, new object[] { new string[0] }), offline);
 		}
@@ -113,11 +135,19 @@ namespace Tests
 			while (DateTime.Now < end)
 			{
 				if (Failure != null) throw new Exception("UI thread failed", Failure);
-				T form = OpenForms().OfType<T>().FirstOrDefault(f => f.Visible && !f.IsDisposed);
-				if (form != null && (ready == null || Get(form, () => ready(form)))) return form;
+				foreach (T form in OpenForms().OfType<T>().Where(f => f.Visible && !f.IsDisposed))
+				{
+					if (ready == null || Get(form, () => ready(form))) return form;
+				}
 				Thread.Sleep(100);
 			}
-			throw new TimeoutException("no window " + typeof(T).Name);
+			throw new TimeoutException("no window " + typeof(T).Name + Shown());
+		}
+
+		/// <summary>The windows open now, for a failure's message.</summary>
+		private static string Shown()
+		{
+			return "; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + (f.Visible ? "" : " (hidden)")));
 		}
 
 		private static Form[] OpenForms()
@@ -136,6 +166,34 @@ namespace Tests
 			c.Invoke(a);
 		}
 
+		/// <summary>
+		/// Acts without waiting for the action itself, as a click that may open a modal dialog must,
+		/// then waits until the program is idle again, as a user waits before the next click.
+		/// </summary>
+		public static void Post(Control c, Action a)
+		{
+			WaitIdle(c, a);
+			// a dialog that was closed leaves its loop only with the next message
+			Thread.Sleep(200);
+			WaitIdle(pump, () => { });
+		}
+
+		private static Control pump;
+
+		/// <summary>Runs a on the UI thread, then waits for its message loop to be idle.</summary>
+		private static void WaitIdle(Control c, Action a)
+		{
+			var idle = new TaskCompletionSource<bool>();
+			bool started = false;
+			// idle in a message loop, not in the DoEvents of a handler that is still running
+			EventHandler onIdle = (s, e) => { if (started && !Environment.StackTrace.Contains("Application.DoEvents")) idle.TrySetResult(true); };
+			Application.Idle += onIdle;
+			c.BeginInvoke((Action)(() => { started = true; a(); }));
+			// or the program has ended
+			Task.WaitAny(new[] { idle.Task, running }, 60000);
+			Application.Idle -= onIdle;
+		}
+
 		public static T Field<T>(object owner, string name)
 		{
 			for (Type t = owner.GetType(); t != null; t = t.BaseType)
@@ -148,7 +206,7 @@ namespace Tests
 
 		public static void Click(Form form, string button)
 		{
-			Do(form, () => Field<Button>(form, button).PerformClick());
+			Post(form, () => Field<Button>(form, button).PerformClick());
 		}
 
 		/// <summary>Waits for a message box, answers it with the button of that result, returns its text.</summary>
@@ -156,8 +214,15 @@ namespace Tests
 		{
 			Form box = WaitFor<Form>(f => f.GetType().Name == "MessageBoxForm", timeoutMs);
 			string text = Get(box, () => Field<string>(box, "msgbox_text"));
-			Do(box, () => Field<Button[]>(box, "buttons").First(b => b != null && b.DialogResult == answer).PerformClick());
+			Post(box, () => Field<Button[]>(box, "buttons").First(b => b != null && b.Text.Replace("&", "") == answer.ToString()).PerformClick());
+			Gone(box);
 			return text;
+		}
+
+		/// <summary>Waits until a window has closed.</summary>
+		public static void Gone(Form form)
+		{
+			for (int i = 0; i < 300 && !form.IsDisposed && form.IsHandleCreated && form.Visible; i++) Thread.Sleep(100);
 		}
 
 		public static string RepoPath(params string[] parts)

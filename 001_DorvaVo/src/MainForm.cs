@@ -528,6 +528,7 @@ namespace DorvaVo
 
         public MainForm(string[] args)
         {
+            _cNet = new clsNet(sCheckUrl);
             CreatePfade();
             splashScreen = new SplashScreen(30);
             InitializeComponent();

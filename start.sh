@@ -12,9 +12,12 @@ shift || true
 ./setup.sh >/dev/null
 
 export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
+# the browser and file manager stand-ins
+export PATH="$ROOT/stubs/bin:$PATH"
 export HOME=${HOME_DIR:-$(mktemp -d)}
 export STANDIN_RECORD=${STANDIN_RECORD:-$HOME/standin-runs.log}
-echo "HOME=$HOME; the stand-in programs record their runs in $STANDIN_RECORD"
+echo "HOME=$HOME; the stand-in programs, browser and file manager record their runs in $STANDIN_RECORD;"
+echo "mails arrive in build/vendor-state/mail"
 
 case "$PROGRAM" in
 	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe ;;

@@ -31,7 +31,8 @@ namespace Tests
 		/// <summary>Waits for frmStart's checks to end; returns the window and its status text.</summary>
 		public static frmStart Checked(out string status)
 		{
-			var start = Ui.WaitFor<frmStart>(f => Ui.Field<Button>(f, "btnOk").Enabled, 120000);
+			// btnOk is enabled already before the checks begin (Shown), so the status text tells their end
+			var start = Ui.WaitFor<frmStart>(f => Ui.Field<Button>(f, "btnOk").Enabled && Ui.Field<RichTextBox>(f, "rtfStatus").TextLength > 0, 120000);
 			status = Ui.Get(start, () => Ui.Field<RichTextBox>(start, "rtfStatus").Text);
 			return start;
 		}

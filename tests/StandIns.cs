@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 
@@ -8,7 +9,7 @@ namespace Tests
 {
 	/// <summary>
 	/// The stand-ins of stubs/ (stubs/standins.sh), started once for the tests that need them and
-	/// stopped with the test run. Their behaviour is switched in the vendor server's override.json.
+	/// stopped with the test run. Their behaviour is switched in the servers' override.json.
 	/// </summary>
 	static class StandIns
 	{
@@ -24,7 +25,7 @@ namespace Tests
 			EventHandler stop = (s, e) => Process.Start("kill", process.Id.ToString()).WaitForExit();
 			AppDomain.CurrentDomain.DomainUnload += stop;
 			AppDomain.CurrentDomain.ProcessExit += stop;
-			for (int i = 0; i < 100 && !Listening(443); i++) Thread.Sleep(100);
+			for (int i = 0; i < 100 && !(Listening(443) && Listening(25)); i++) Thread.Sleep(100);
 		}
 
 		private static bool Listening(int port)
@@ -44,6 +45,13 @@ namespace Tests
 		{
 			Start();
 			File.WriteAllText(Path.Combine(State, "override.json"), "{" + (json ?? "") + "}");
+		}
+
+		/// <summary>The mails the mail server stand-in has received, oldest first.</summary>
+		public static string[] Mails()
+		{
+			string dir = Path.Combine(State, "mail");
+			return Directory.Exists(dir) ? Directory.GetFiles(dir).OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0];
 		}
 
 		public static string[] Requests()

@@ -209,6 +209,12 @@ namespace Tests
 			Post(form, () => Field<Button>(form, button).PerformClick());
 		}
 
+		/// <summary>Clicks a control that is no button (a picture), through its Click event.</summary>
+		public static void Click(Control control)
+		{
+			Post(control, () => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty }));
+		}
+
 		/// <summary>Waits for a message box, answers it with the button of that result, returns its text.</summary>
 		public static string AnswerMessageBox(DialogResult answer = DialogResult.OK, int timeoutMs = 60000)
 		{

@@ -1085,7 +1085,7 @@ namespace DorvaVo
 		    if (! File.Exists(sPath)) {
 		      throw new FileNotFoundException(sPath);
 		    }
-		    Process.Start(sPath);
+		    _cHelp.OpenWithShell(sPath);
 		  }catch(Exception) {
 		    MessageBox.Show("Die Liesmich-Datei kann nicht angezeigt werden!", "FEHLER", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		  }
@@ -1113,7 +1113,7 @@ namespace DorvaVo
 		  }
 		  
 		  try {
-		    Process.Start(sUrl);
+		    _cHelp.OpenWithShell(sUrl);
 		  }catch(Exception) {
 		    MessageBox.Show("Die Hilfe kann nicht angezeigt werden!", "FEHLER", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 		  }

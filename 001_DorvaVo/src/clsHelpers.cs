@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Globalization;
 using System.Text;
@@ -16,6 +17,23 @@ namespace DorvaVo
 		public bool CheckString(string s)
 		{
 			return !String.IsNullOrEmpty(s) && !String.IsNullOrWhiteSpace(s);
+		}
+
+		/// <summary>
+		/// Öffnet eine Datei oder Adresse mit dem Programm, das das System dafür hat, wie
+		/// Process.Start(datei) unter Windows. Mono (ab 6.x) öffnet so unter Linux nur Programme,
+		/// weder Dokumente noch Adressen; dort öffnet sie xdg-open.
+		/// </summary>
+		public void OpenWithShell(string datei)
+		{
+			if (Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix)
+			{
+				Process.Start("xdg-open", "\"" + datei + "\"");
+			}
+			else
+			{
+				Process.Start(datei);
+			}
 		}
 
 		/// <summary>

@@ -901,7 +901,7 @@ namespace DorvaVo
             String sUrl = mainForm.sUrlToSolrozaWerbung;
             try
             {
-                Process.Start(sUrl);
+                mainForm._cHelp.OpenWithShell(sUrl);
             }
             catch(Exception)
             {

@@ -205,7 +205,7 @@ namespace DorvaVo
 			string sel = Path.Combine(PATH2US, sSelPdf);
 			try {
                 // The shell opens the PDF with its associated program.
-                Process.Start(sel);
+                mainForm._cHelp.OpenWithShell(sel);
 			}
 			catch (System.Exception ex) {
             	mainForm.WriteLog(ex.Message, "PDFANZEIGEN");

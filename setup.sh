@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 ROOT=$(pwd)
 
 PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 fonts-urw-base35 ca-certificates openssl chrony
-	python3 python3-cryptography python3-aiosmtpd"
+	python3 python3-cryptography python3-aiosmtpd gcc libc6-dev"
 missing=""
 for p in $PACKAGES; do
 	dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"
@@ -64,3 +64,5 @@ dotnet build DorvaVo.slnx -c Release -nologo -v q
 
 mkdir -p build/stubs
 mcs -nologo -out:build/stubs/setup.exe stubs/program_standin.cs
+# the modem-line stand-in that lets Mono's SerialPort open the clock stand-in's pty
+gcc -shared -fPIC -O2 -o build/ptyserial.so stubs/ptyserial.c -ldl

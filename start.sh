@@ -27,6 +27,8 @@ esac
 stubs/standins.sh build/vendor-state & STANDINS=$!
 trap 'kill $STANDINS 2>/dev/null || true' EXIT
 sleep 1
+# the modem-line stand-in lets Mono's SerialPort open the clock stand-in's pty
+export LD_PRELOAD=$ROOT/build/ptyserial.so
 if [ -n "$DISPLAY" ]; then
 	mono "$EXE" "$@"
 else

@@ -3,11 +3,12 @@
 set -e
 cd "$(dirname "$0")"
 ./setup.sh
-# the tests start the stand-ins themselves: stop any left running (they hold ports 25, 80, 443 and 123)
-pkill -f 'stubs/(standins.sh|vendor_server.py|smtp_server.py|chrony.conf)' || true
+# the tests start the stand-ins themselves: stop any left running (they hold ports 25, 80, 443, 123 and a /dev/ttyUSB link)
+pkill -f 'stubs/(standins.sh|vendor_server.py|smtp_server.py|clock.py|chrony.conf)' || true
 RUNNER=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472" -name xunit.console.exe 2>/dev/null | head -1)
 export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
 # the browser and file manager stand-ins
 export PATH="$PWD/stubs/bin:$PATH"
 export HOME=$(mktemp -d)
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Release/net48/Tests.dll -noshadow "$@"
+# the modem-line stand-in lets Mono's SerialPort open the clock stand-in's pty
+LD_PRELOAD=$PWD/build/ptyserial.so xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Release/net48/Tests.dll -noshadow "$@"

@@ -11,7 +11,7 @@ www.fernabschlag.example, solroza.example), over HTTPS (443) and HTTP (80):
 
 While the setting servererror is true every request gets 500. Settings are read on every request from
 settings.json, overridden by STATE_DIR/override.json (tests and users switch behaviour there); each
-request is logged in STATE_DIR/requests.log.
+request is logged in STATE_DIR/requests.log with its "what" or the serial number it asks about.
 Usage: vendor_server.py BUILD_DIR STATE_DIR [HTTP_PORT HTTPS_PORT]"""
 import base64, hashlib, json, os, shutil, ssl, struct, sys, threading, time, zlib
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
@@ -99,7 +99,7 @@ class Handler(BaseHTTPRequestHandler):
         s = settings()
         length = int(self.headers.get('Content-Length', 0))
         form = {k: v[0] for k, v in parse_qs(self.rfile.read(length).decode('ascii')).items()}
-        self.record(form.get('what', ''))
+        self.record(form.get('what', form.get('sn', '')))
         if s['servererror']:
             return self.answer(500, 'Internal Server Error')
         path = self.path.split('?')[0]

@@ -25,7 +25,7 @@ namespace Tests
 			EventHandler stop = (s, e) => Process.Start("kill", process.Id.ToString()).WaitForExit();
 			AppDomain.CurrentDomain.DomainUnload += stop;
 			AppDomain.CurrentDomain.ProcessExit += stop;
-			for (int i = 0; i < 100 && !(Listening(443) && Listening(25)); i++) Thread.Sleep(100);
+			for (int i = 0; i < 100 && !(Listening(443) && Listening(25) && File.Exists(Path.Combine(State, "clock.port"))); i++) Thread.Sleep(100);
 		}
 
 		private static bool Listening(int port)
@@ -52,6 +52,19 @@ namespace Tests
 		{
 			string dir = Path.Combine(State, "mail");
 			return Directory.Exists(dir) ? Directory.GetFiles(dir).OrderBy(f => f).Select(File.ReadAllText).ToArray() : new string[0];
+		}
+
+		/// <summary>The serial port the clock stand-in is on.</summary>
+		public static string ClockPort()
+		{
+			return File.ReadAllText(Path.Combine(State, "clock.port"));
+		}
+
+		/// <summary>What the clock stand-in has received and sent, and its port opened and closed.</summary>
+		public static string[] ClockLog()
+		{
+			string log = Path.Combine(State, "clock.log");
+			return File.Exists(log) ? File.ReadAllLines(log) : new string[0];
 		}
 
 		public static string[] Requests()

@@ -578,6 +578,29 @@ namespace DorvaVo
         private void StartDataEvent()
         {
             this._serialPort.DataReceived += new SerialDataReceivedEventHandler(port_DataReceived_1); 
+
+            // Mono löst DataReceived nie aus: dort fragt ein Hintergrund-Thread den offenen Port ab
+            // und ruft den Handler auf, wenn Daten da sind, wie es das Ereignis täte.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Thread poll = new Thread(() =>
+                {
+                    while (!IsDisposed)
+                    {
+                        try
+                        {
+                            if (_serialPort.IsOpen && _serialPort.BytesToRead > 0)
+                            {
+                                port_DataReceived_1(_serialPort, null);
+                            }
+                        }
+                        catch (Exception) { }
+                        Thread.Sleep(50);
+                    }
+                });
+                poll.IsBackground = true;
+                poll.Start();
+            }
         }
 
         /// <summary>

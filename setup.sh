@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 ROOT=$(pwd)
 
 PACKAGES="mono-devel xvfb xauth locales libgtk2.0-0 fonts-urw-base35 ca-certificates openssl chrony
-	python3 python3-cryptography python3-aiosmtpd gcc libc6-dev"
+	python3 python3-cryptography python3-aiosmtpd python3-paramiko gcc libc6-dev"
 missing=""
 for p in $PACKAGES; do
 	dpkg -s "$p" >/dev/null 2>&1 || missing="$missing $p"

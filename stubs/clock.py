@@ -8,16 +8,34 @@ stand-in stubs/ptyserial.c preloaded. The clock speaks the protocol as DorvaVo r
   - the init frame 8D 41 30 30 30 84 (MainForm.SendTfaInit) is answered with one 15-byte chunk:
     0xA5, a space, the 3-digit clock number and the 10-character serial number (MainForm.CheckBgKey
     sends the characters from the sixth on to the vendor's serial-number check).
-Its fancier and serial number come from stubs/clock/clock.json. The key "clock" of STATE_DIR/override.json
-overrides them while it runs: {"clock": {"connected": false}} (the cable is out: no 0x8D) or
-{"clock": {"answer_init": false}} (the init frame is not answered).
+  - knock-off: it sends 0x8C; the knock-off frame 8C 4B 30 30 84 (MainForm.DoAbschlag) is answered with
+    0x86 alone; the two time frames 85 ss mi hh dd mo yy 0D cs 84 that follow (MainForm.GetZeitArr) are
+    checked (cs = the sum of the six time bytes) and logged as "time ok ..." or "time BAD ...";
+  - clock roll: it sends 0x40 alone, then the roll text (MainForm.DoPrint, HoleAbschlagZeit,
+    HoleSignaturDaten): title "Uhrenstreifen", date, time, fancier, serial number, the counts, the
+    basketing line, the knock-off line (clock time / GPS time), one 78-character row per pigeon with
+    ring, chip, arrival, status and signature, CR LF, form feed and 0x90.
+  - read-out: the commands F4 F5 FF FA F9 F7 FD F3 (MainForm.LeseBgDaten) are answered with the
+    command byte, the clock record, version, serial number, fancier, fancier number, time, the flight
+    records (69 characters, separated by 0x09) or the assignment table (chip and ring), and 0x04.
+Knock-off and roll are what the clock does when its keys are pressed: here a line "knockoff" or
+"roll" written into STATE_DIR/clock.do ("rolltext" only writes the roll into STATE_DIR/clock-roll.txt).
+Its fancier, pigeons and serial number come from stubs/clock/clock.json. The key "clock" of
+STATE_DIR/override.json overrides them while it runs: {"clock": {"connected": false}} (the cable is
+out: no 0x8D), {"clock": {"answer_init": false}} (the init frame is not answered), "test_flight": true
+(a clock record without basketing time), "basketing_unknown": true (a basketing time of zeros) or
+"damaged": [chips] (the flight records of those pigeons come one character short).
 Everything received and sent, and the port being opened and closed, is logged in STATE_DIR/clock.log.
 Usage: clock.py STATE_DIR"""
-import json, os, select, signal, sys, time, tty
+import datetime, json, os, select, signal, sys, time, tty
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 STATE = os.path.abspath(sys.argv[1])
 INIT = bytes([0x8D, 0x41, 0x30, 0x30, 0x30, 0x84])
+KNOCKOFF = bytes([0x8C, 0x4B, 0x30, 0x30, 0x84])
+# the read-out commands: clock record, version, serial number, fancier, fancier number, time,
+# flight records, assignment table
+READ_OUT = (0xF4, 0xF5, 0xFF, 0xFA, 0xF9, 0xF7, 0xFD, 0xF3)
 
 
 def settings():
@@ -50,6 +68,7 @@ class Clock:
     def __init__(self, master):
         self.master = master
         self.received = b''
+        self.knocked_off = None
 
     def send(self, data):
         os.write(self.master, data)
@@ -62,11 +81,101 @@ class Clock:
     def receive(self, data):
         log('recv ' + data.hex(' '))
         self.received += data
-        while INIT in self.received:
-            self.received = self.received.split(INIT, 1)[1]
-            s = settings()
-            if s.get('answer_init', True):
+        while self.received:
+            b = self.received
+            size = {0x8D: len(INIT), 0x8C: len(KNOCKOFF), 0x85: 10}.get(b[0], 1)
+            if len(b) < size:
+                break
+            frame, self.received = b[:size], b[size:]
+            if frame == INIT and settings().get('answer_init', True):
+                s = settings()
                 self.send(bytes([0xA5]) + (' ' + s['clock_number'] + s['serial']).encode('latin-1'))
+            elif frame == KNOCKOFF:
+                # the confirmation must come as a chunk of its own
+                time.sleep(0.5)
+                self.send(bytes([0x86]))
+            elif size == 10:
+                # a time frame: its checksum is the sum of the six time bytes
+                ok = frame[7] == 0x0D and frame[9] == 0x84 and frame[8] == sum(frame[1:7]) & 0xFF
+                log(('time ok ' if ok else 'time BAD ') + frame.hex(' '))
+                if ok:
+                    self.knocked_off = datetime.datetime(2000 + frame[6], frame[5], frame[4], frame[3], frame[2], frame[1])
+            elif frame[0] in READ_OUT:
+                self.send(bytes([frame[0]]) + self.answer(frame[0]) + b'\x04')
+
+    def answer(self, command):
+        """The read-out answers (MainForm.GetBgUhr, GetBgDaten, GetBgFlugDaten, GetBgZuordnung)."""
+        s = settings()
+        now = datetime.datetime.now()
+        knocked_off = self.knocked_off or now
+        stamp = '%d%m%Y%H%M%S'
+        if command == 0xF4:
+            basketed = '0' * 14 if s.get('basketing_unknown') else self.basketed().strftime(stamp)
+            record = basketed + knocked_off.strftime(stamp) + knocked_off.strftime(stamp)
+            # a test flight has no basketing time: 13 zeros instead of 14 characters
+            return (('0' * 13 + record[14:]) if s.get('test_flight') else record).encode('ascii')
+        if command == 0xF5:
+            return (s['version'].ljust(14) + s['transponder']).encode('ascii')
+        if command == 0xFF:
+            return s['serial'].encode('ascii')
+        if command == 0xFA:
+            return s['fancier'].ljust(20).encode('ascii')
+        if command == 0xF9:
+            return s['fancier_code'].encode('ascii')
+        if command == 0xF7:
+            return now.strftime('%d.%m.%y %H:%M:%S ').encode('ascii')
+        if command == 0xFD:
+            # a damaged record comes one character short
+            return b'\t'.join((p['chip'] + p['arrival'][:8].replace(':', '') + now.strftime('%d'))
+                              .ljust(68 if p['chip'] in s.get('damaged', []) else 69, '0').encode('ascii')
+                              for p in s['pigeons'])
+        if command == 0xF3:
+            return b'\t'.join((p['chip'] + p['ring']).encode('ascii') for p in s['pigeons'])
+
+    def basketed(self):
+        return datetime.datetime.now().replace(hour=6, minute=0, second=0, microsecond=0)
+
+    def do(self, what):
+        if what == 'knockoff':
+            self.send(bytes([0x8C]))
+        elif what == 'roll':
+            self.send(b'@')
+            # the PC answers 0x11; the text follows as a chunk of its own
+            time.sleep(0.6)
+            self.send(self.roll())
+        elif what == 'rolltext':
+            # only writes the roll it would print into STATE_DIR/clock-roll.txt
+            self.roll()
+
+    def roll(self):
+        s = settings()
+        now = datetime.datetime.now().replace(microsecond=0)
+        knocked_off = self.knocked_off or now
+        basketed = self.basketed()
+
+        def signed(text, width):
+            return text.ljust(width - 2) + s['signature']
+
+        lines = ['Konstatiersystem', 'Uhrenstreifen', 'Datum: ' + now.strftime('%d.%m.%y'),
+                 'Zeit: ' + now.strftime('%H:%M:%S'),
+                 signed('ZNR: ' + s['fancier_number'] + '   ' + s['fancier'], 76),
+                 'Name: ' + s['fancier'], 'Ser-Nr: ' + s['serial'], 'Verein: ' + s['club'],
+                 'Flug-Nr: 01', 'Auflassort: ' + s['release_point'], '', '', '-' * 40, '',
+                 'Eingesetzte Tauben: %3d   Registrierte Tauben: %3d' % (len(s['pigeons']), len(s['pigeons'])),
+                 signed('Einsatzzeit:  ' + basketed.strftime('%d.%m.%Y %H:%M:%S'), 57),
+                 signed('Abschlag: ' + knocked_off.strftime('%Y-%m-%d %H:%M:%S') + ' / '
+                        + knocked_off.strftime('%d.%m.%Y %H:%M:%S'), 73),
+                 '  Nr Ring             Chip     Ankunft']
+        for nr, pigeon in enumerate(s['pigeons'], 1):
+            ring = pigeon['ring']
+            printed = 'DV %s-%s-%s' % (ring[1:5], ring[5:7], ring[7:])
+            row = '%4d %-16s%s %s %s' % (nr, printed, pigeon['chip'], now.strftime('%d'), pigeon['arrival'])
+            lines.append(row.ljust(46) + '1234.567'.ljust(16) + pigeon['status'] + ' ' + '0' * 11 + ' ' + s['signature'])
+        lines += ['', 'Unterschrift Zuechter: ____________']
+        text = '\r\n'.join(lines) + '\r\n'
+        with open(os.path.join(STATE, 'clock-roll.txt'), 'w', encoding='cp1252', newline='') as f:
+            f.write(text)
+        return text.encode('cp1252') + b'\x0c\x90'
 
 
 def main():
@@ -94,6 +203,12 @@ def main():
                     # the program clears the port's buffers right after opening it
                     time.sleep(1.5)
                     clock.connected()
+            todo = os.path.join(STATE, 'clock.do')
+            if is_open and os.path.exists(todo):
+                with open(todo) as f:
+                    what = f.read().strip()
+                os.unlink(todo)
+                clock.do(what)
             if is_open and events & select.POLLIN:
                 try:
                     clock.receive(os.read(master, 1024))

@@ -19,13 +19,14 @@ namespace Tests
 		public ClockTests()
 		{
 			StandIns.Set();
+			File.Delete(Path.Combine(StandIns.State, "clock.log"));
 		}
 
 		/// <summary>
 		/// Starts DorvaVo with its mail set up (so the mail dialog does not come first) and chooses the
 		/// clock stand-in's port in the port dialog of the first start.
 		/// </summary>
-		private static MainForm StartedOnClockPort(out Task program, out string app)
+		internal static MainForm StartedOnClockPort(out Task program, out string app)
 		{
 			app = DorvaVoRun.Configure();
 			var ini = new clsIniFile(Path.Combine(app, "config.ini"));

@@ -19,13 +19,13 @@ namespace Tests
 		public static void Start()
 		{
 			if (process != null) return;
-			if (Listening(443)) throw new InvalidOperationException("port 443 is in use: stop the running stand-ins first");
+			if (Listening(443) || Listening(22)) throw new InvalidOperationException("port 443 or 22 is in use: stop the running stand-ins first");
 			State = Path.Combine(Path.GetTempPath(), "vendor-" + Guid.NewGuid().ToString("N"));
 			process = Process.Start(new ProcessStartInfo("bash", "\"" + Ui.RepoPath("stubs", "standins.sh") + "\" " + State) { UseShellExecute = false });
 			EventHandler stop = (s, e) => Process.Start("kill", process.Id.ToString()).WaitForExit();
 			AppDomain.CurrentDomain.DomainUnload += stop;
 			AppDomain.CurrentDomain.ProcessExit += stop;
-			for (int i = 0; i < 100 && !(Listening(443) && Listening(25) && File.Exists(Path.Combine(State, "clock.port"))); i++) Thread.Sleep(100);
+			for (int i = 0; i < 100 && !(Listening(443) && Listening(25) && Listening(22) && File.Exists(Path.Combine(State, "clock.port"))); i++) Thread.Sleep(100);
 		}
 
 		private static bool Listening(int port)

@@ -147,7 +147,8 @@ namespace Tests
 		/// <summary>The windows open now, for a failure's message.</summary>
 		private static string Shown()
 		{
-			return "; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + (f.Visible ? "" : " (hidden)")));
+			return "; open: " + string.Join(", ", OpenForms().Select(f => f.GetType().Name + (f.Visible ? "" : " (hidden)")
+				+ (f.GetType().Name == "MessageBoxForm" ? " \"" + Field<string>(f, "msgbox_text") + "\"" : "")));
 		}
 
 		private static Form[] OpenForms()

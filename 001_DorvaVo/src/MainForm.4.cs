@@ -1165,10 +1165,10 @@ namespace DorvaVo
 
 					string sBody = String.Format(
 						_cLang.sMailHeader
-						, _cGAI._asVersion) + "\r\n\r\n"
+						, breedName, breedNr, bgSn) + "\r\n\r\n"
 						+ String.Format(
 						_cLang.sMailBody
-						, breedName, breedNr, bgSn);
+						, _cGAI._asVersion);
 					sm.sBody = sBody;
 					sm.bBodyIsHtml = false;
 					sm.bHasAttachment = true;

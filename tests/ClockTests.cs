@@ -134,11 +134,11 @@ namespace Tests
 			Ui.Post(main, main.Close);
 			string question = Ui.AnswerMessageBox(DialogResult.Yes);
 			Ui.Join(program);
-			for (int i = 0; i < 30 && StandIns.ClockLog().Last() != "closed"; i++) Thread.Sleep(100);
+			for (int i = 0; i < 30 && StandIns.ClockLog().LastOrDefault() != "closed"; i++) Thread.Sleep(100);
 
 			Assert.Equal(texts.sWantClose, question);
 			Assert.Equal(StandIns.ClockPort(), DorvaVoRun.Ini(app, "COM", "portname"));
-			Assert.Equal("closed", StandIns.ClockLog().Last());
+			Assert.Equal("closed", StandIns.ClockLog().LastOrDefault());
 		}
 	}
 

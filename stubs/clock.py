@@ -173,8 +173,10 @@ class Clock:
             lines.append(row.ljust(46) + '1234.567'.ljust(16) + pigeon['status'] + ' ' + '0' * 11 + ' ' + s['signature'])
         lines += ['', 'Unterschrift Zuechter: ____________']
         text = '\r\n'.join(lines) + '\r\n'
-        with open(os.path.join(STATE, 'clock-roll.txt'), 'w', encoding='cp1252', newline='') as f:
+        # written whole, then put in place, so that no reader sees half of it
+        with open(os.path.join(STATE, 'clock-roll.tmp'), 'w', encoding='cp1252', newline='') as f:
             f.write(text)
+        os.replace(os.path.join(STATE, 'clock-roll.tmp'), os.path.join(STATE, 'clock-roll.txt'))
         return text.encode('cp1252') + b'\x0c\x90'
 
 

@@ -130,15 +130,17 @@ namespace Tests
 			string app;
 			var main = StartedOnClockPort(out program, out app);
 			WaitForInfo(main, texts.sWaitForBg);
+			var port = Ui.Field<System.IO.Ports.SerialPort>(main, "_serialPort");
+			bool open = Ui.Get(main, () => port.IsOpen);
 			File.Delete(Path.Combine(app, "config.ini"));
 			Ui.Post(main, main.Close);
 			string question = Ui.AnswerMessageBox(DialogResult.Yes);
 			Ui.Join(program);
-			for (int i = 0; i < 30 && StandIns.ClockLog().LastOrDefault() != "closed"; i++) Thread.Sleep(100);
 
+			Assert.True(open);
 			Assert.Equal(texts.sWantClose, question);
 			Assert.Equal(StandIns.ClockPort(), DorvaVoRun.Ini(app, "COM", "portname"));
-			Assert.Equal("closed", StandIns.ClockLog().LastOrDefault());
+			Assert.False(port.IsOpen);
 		}
 	}
 

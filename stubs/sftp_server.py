@@ -6,24 +6,17 @@ does the vendor server's) and keeps what is uploaded under STATE_DIR/sftp,
 so that /fernabschlag/24/W... lands in STATE_DIR/sftp/fernabschlag/24/W...
 The host key is made at the first start and kept in STATE_DIR/sftp_host.key.
 Usage: sftp_server.py STATE_DIR"""
-import json, os, socket, sys, threading
-import logging
+import logging, os, socket, sys, threading
 import paramiko
 from paramiko import SFTPAttributes, SFTPHandle, SFTPServer, SFTPServerInterface, SFTP_OK
+from standin_settings import settings
 
-HERE = os.path.dirname(os.path.abspath(__file__))
 STATE = os.path.abspath(sys.argv[1])
 ROOT = os.path.join(STATE, 'sftp')
 
 
 def account():
-    with open(os.path.join(HERE, 'vendor', 'settings.json'), encoding='utf-8') as f:
-        ftpvars = json.load(f)['values']['ftpvars']
-    override = os.path.join(STATE, 'override.json')
-    if os.path.exists(override):
-        with open(override, encoding='utf-8') as f:
-            ftpvars = json.load(f).get('values', {}).get('ftpvars', ftpvars)
-    return ftpvars.split(';')[:2]
+    return settings(STATE)['values']['ftpvars'].split(';')[:2]
 
 
 class Server(paramiko.ServerInterface):

@@ -5,24 +5,18 @@ CA in BUILD_DIR/certs) and AUTH LOGIN/PLAIN, with or without TLS, for that user 
 Each message is kept as a file STATE_DIR/mail/<n>.eml, headed by the envelope's sender and recipients
 (X-Envelope-From, X-Envelope-To), so that Bcc recipients can be seen too.
 Usage: smtp_server.py BUILD_DIR STATE_DIR"""
-import json, logging, os, ssl, sys, threading, warnings
+import logging, os, ssl, sys, threading, warnings
 from aiosmtpd.controller import Controller
 from aiosmtpd.smtp import AuthResult, LoginPassword
+from standin_settings import settings
 
-HERE = os.path.dirname(os.path.abspath(__file__))
 BUILD = os.path.abspath(sys.argv[1])
 STATE = os.path.abspath(sys.argv[2])
 MAILDIR = os.path.join(STATE, 'mail')
 
 
 def mail_setting():
-    with open(os.path.join(HERE, 'vendor', 'settings.json'), encoding='utf-8') as f:
-        mail = json.load(f)['values']['mail']
-    override = os.path.join(STATE, 'override.json')
-    if os.path.exists(override):
-        with open(override, encoding='utf-8') as f:
-            mail = json.load(f).get('values', {}).get('mail', mail)
-    return mail.split(';')
+    return settings(STATE)['values']['mail'].split(';')
 
 
 def authenticate(server, session, envelope, mechanism, auth_data):

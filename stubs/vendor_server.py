@@ -13,11 +13,12 @@ While the setting servererror is true every request gets 500. Settings are read 
 settings.json, overridden by STATE_DIR/override.json (tests and users switch behaviour there); each
 request is logged in STATE_DIR/requests.log with its "what" or the serial number it asks about.
 Usage: vendor_server.py BUILD_DIR STATE_DIR [HTTP_PORT HTTPS_PORT]"""
-import base64, hashlib, json, os, shutil, ssl, struct, sys, threading, time, zlib
+import base64, hashlib, os, shutil, ssl, struct, sys, threading, time, zlib
 from http.server import ThreadingHTTPServer, BaseHTTPRequestHandler
 from urllib.parse import parse_qs
 from cryptography.hazmat.primitives import padding
 from cryptography.hazmat.primitives.ciphers import Cipher, algorithms, modes
+import standin_settings
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 BUILD = os.path.abspath(sys.argv[1])
@@ -38,13 +39,7 @@ def encrypt(text):
 
 
 def settings():
-    with open(os.path.join(HERE, 'vendor', 'settings.json'), encoding='utf-8') as f:
-        s = json.load(f)
-    override = os.path.join(STATE, 'override.json')
-    if os.path.exists(override):
-        with open(override, encoding='utf-8') as f:
-            s.update(json.load(f))
-    return s
+    return standin_settings.settings(STATE)
 
 
 def integrity_hash(path):

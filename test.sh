@@ -3,8 +3,11 @@
 set -e
 cd "$(dirname "$0")"
 ./setup.sh
-# the tests start the stand-ins themselves: stop any left running (they hold ports 22, 25, 80, 443, 123 and a /dev/ttyUSB link)
-pkill -f 'stubs/(standins.sh|vendor_server.py|smtp_server.py|sftp_server.py|clock.py|chrony.conf)' || true
+# the tests start the stand-ins themselves: stop any left running, by the process ids each run of
+# stubs/standins.sh records in its STATE_DIR (they hold ports 22, 25, 80, 443, 123 and a /dev/ttyUSB link)
+for PIDS in build/vendor-state/standins.pid "${TMPDIR:-/tmp}"/vendor-*/standins.pid; do
+	if [ -f "$PIDS" ]; then kill $(cat "$PIDS") 2>/dev/null || true; rm -f "$PIDS"; fi
+done
 RUNNER=$(find "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472" -name xunit.console.exe 2>/dev/null | head -1)
 export LANG=de_DE.ISO-8859-1 TZ=Europe/Berlin MONO_VISUAL_STYLES=gtkplus
 # the browser and file manager stand-ins

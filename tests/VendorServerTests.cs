@@ -195,7 +195,8 @@ namespace Tests
 				Ui.Field<ToolStripMenuItem>(main, "mnuAllgemein").Available.ToString(), Ui.Field<ToolStripMenuItem>(main, "mnuSetTimeZone").Available.ToString() });
 			DorvaVoRun.Close(main, program);
 
-			Assert.Equal(new[] { "Time shift: 60 minutes", "True", "True" }, pt);
+			clsLanguage texts = DorvaVoRun.Texts();
+			Assert.Equal(new[] { texts.sTimeShift + ": 60 " + texts.sMinuten.ToLower(), "True", "True" }, pt);
 			Assert.Equal("-30", shiftAfterPanel);
 			Assert.Equal("1", DorvaVoRun.Ini(app, "SETTINGS", "morebgs"));
 			Assert.Equal(new[] { "Time Zone: " + TimeZoneInfo.FindSystemTimeZoneById("America/Denver").DisplayName + " ", "False", "True" }, us);

@@ -841,7 +841,6 @@ namespace DorvaVo
             this.nupTimeShift.Name = "nupTimeShift";
             this.nupTimeShift.Size = new System.Drawing.Size(70, 20);
             this.nupTimeShift.TabIndex = 2;
-            this.nupTimeShift.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
             // lblMinuten
             // 

@@ -173,7 +173,7 @@ namespace DorvaVo
         #region vars
         public bool bDebug = false; // für debugging auf true
 
-        private static string sDomain;
+        private static string sDomain = "vendor.example";
         private SplashScreen splashScreen;
 
         public clsIniFile ini;
@@ -528,7 +528,6 @@ namespace DorvaVo
 
         public MainForm(string[] args)
         {
-            _cNet = new clsNet(sCheckUrl);
             CreatePfade();
             splashScreen = new SplashScreen(30);
             InitializeComponent();

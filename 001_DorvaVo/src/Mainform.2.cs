@@ -602,7 +602,6 @@ namespace DorvaVo
 		    if (sCheckUrl == "www.solroza.de") {
 		      sCheckUrl = "solroza.de";
 		    }
-		    _cNet = new clsNet(sCheckUrl);
 		
 		 	string sTs = ini.ReadValue("SETTINGS", "timeshift", "0");
 		    Int32 iTS = 0;

@@ -68,7 +68,6 @@ namespace DorvaVo
 			this.nupTimeShift.Name = "nupTimeShift";
 			this.nupTimeShift.Size = new System.Drawing.Size(90, 23);
 			this.nupTimeShift.TabIndex = 1;
-			this.nupTimeShift.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
 			// 
 			// lblMinuten
 			// 

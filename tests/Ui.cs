@@ -135,7 +135,8 @@ namespace Tests
 			while (DateTime.Now < end)
 			{
 				if (Failure != null) throw new Exception("UI thread failed", Failure);
-				foreach (T form in OpenForms().OfType<T>().Where(f => f.Visible && !f.IsDisposed))
+				// Mono lists a form as open (Form.OnLoad) before its Load handler has run: act on it once Load is done
+				foreach (T form in OpenForms().OfType<T>().Where(f => f.Visible && !f.IsDisposed && Field<bool>(f, "is_loaded")))
 				{
 					if (ready == null || Get(form, () => ready(form))) return form;
 				}

@@ -28,6 +28,7 @@ out: no 0x8D), {"clock": {"answer_init": false}} (the init frame is not answered
 Everything received and sent, and the port being opened and closed, is logged in STATE_DIR/clock.log.
 Usage: clock.py STATE_DIR"""
 import datetime, json, os, select, signal, sys, time, tty
+from standin_settings import override
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 STATE = os.path.abspath(sys.argv[1])
@@ -41,10 +42,7 @@ READ_OUT = (0xF4, 0xF5, 0xFF, 0xFA, 0xF9, 0xF7, 0xFD, 0xF3)
 def settings():
     with open(os.path.join(HERE, 'clock', 'clock.json'), encoding='utf-8') as f:
         data = json.load(f)
-    override = os.path.join(STATE, 'override.json')
-    if os.path.exists(override):
-        with open(override, encoding='utf-8') as f:
-            data.update(json.load(f).get('clock', {}))
+    data.update(override(STATE).get('clock', {}))
     return data
 
 

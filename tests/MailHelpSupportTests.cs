@@ -104,13 +104,14 @@ namespace Tests
 			var main = DorvaVoRun.Started(out program);
 			var mail = OpenEmail(main);
 			Type(mail, "txtMail1", "club1@example.org");
-			Ui.Click(mail, "btnTestMail");
+			Ui.Click(mail, "btnSaveClose");
 			string noSender = Ui.AnswerMessageBox();
+			Type(mail, "txtSmtpFrom", "fancier@example.org");
 			AddRecipient(mail, "club2-at-example.org");
 			Ui.Click(mail, "btnSaveClose");
 			string invalid = Ui.AnswerMessageBox();
 			bool stillOpen = Ui.Get(mail, () => mail.Visible);
-			AddRecipient(mail, "club3@example.org");
+			// txtMail1 and one field are the two addresses config.ini holds
 			Ui.Click(Ui.Field<PictureBox>(mail, "imgAddMail1"));
 			string tooMany = Ui.AnswerMessageBox();
 			int fields = Ui.Get(mail, () => Panels(mail).Count);
@@ -122,17 +123,17 @@ namespace Tests
 			Assert.Equal(texts.sMsgCheckEmail, invalid);
 			Assert.True(stillOpen);
 			Assert.Equal(string.Format(texts.sMsgMaxMailAddr, 2), tooMany);
-			Assert.Equal(2, fields);
+			Assert.Equal(1, fields);
 			Assert.Equal("", DorvaVoRun.Ini(app, "MAIL", "mail0"));
 		}
 
 		[Fact]
-		public void ATestMailTheServerRefusesIsReportedWithTheServersErrorOnceTheMailTimeHasRunOut()
+		public void ATestMailTheServerRefusesIsReportedWithTheServersError()
 		{
 			DorvaVoRun.Configure();
 			Task program;
 			var main = DorvaVoRun.Started(out program);
-			Ui.Do(main, () => { main._sSmtpPw = "not-the-password"; main.iMailTimeOut = 1000; });
+			Ui.Do(main, () => main._sSmtpPw = "not-the-password");
 			var mail = OpenEmail(main);
 			Type(mail, "txtSmtpFrom", "fancier@example.org");
 			Type(mail, "txtMail1", "club1@example.org");
@@ -143,8 +144,7 @@ namespace Tests
 			Ui.Gone(mail);
 			DorvaVoRun.Close(main, program);
 
-			// the wait for the mail ends with the mail timer; StopMailTimer clears its flag, so the
-			// server's own error is shown, not sMsgTestMailErr
+			// the server's error ends the wait for the mail at once and is shown, not sMsgTestMailErr
 			Assert.StartsWith("535 ", error);
 			Assert.Equal(before, StandIns.Mails().Length);
 		}

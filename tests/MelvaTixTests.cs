@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using MelvaTix;
@@ -16,8 +18,10 @@ namespace Tests
 			return new[] { "-SOLROZA*Fernabschlag", "-" + path.Replace(" ", "*"), "-" + url, "-setup.exe", "-3.6.0.0", "-01.12.2026", "-DE" };
 		}
 
-		[Fact]
-		public void DownloadsTheSetupIntoThePathAndStartsIt()
+		[Theory]
+		[InlineData(true)]
+		[InlineData(false)]
+		public void DownloadsTheSetupIntoThePathAndStartsIt(bool withLength)
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "melvatix " + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
@@ -34,22 +38,29 @@ namespace Tests
 			{
 				HttpListenerContext ctx = listener.GetContext();
 				asked = ctx.Request.Url.AbsolutePath;
-				ctx.Response.ContentLength64 = setup.Length;
+				// without a length the server sends the file in chunks
+				if (withLength) ctx.Response.ContentLength64 = setup.Length;
+				else ctx.Response.SendChunked = true;
 				ctx.Response.OutputStream.Write(setup, 0, setup.Length);
 				ctx.Response.Close();
 			});
 
 			int progress = 0;
+			var shown = new List<string>();
 			Ui.Run(() =>
 			{
 				var form = new frmMain(Arguments(dir, "http://localhost:" + port + "/fernabschlag/update/"));
 				var bar = Ui.Field<ProgressBar>(form, "progressBar1");
 				form.FormClosing += (s, e) => progress = bar.Value;
+				var label = Ui.Field<Label>(form, "lblDown");
+				label.TextChanged += (s, e) => shown.Add(label.Text);
 				Application.Run(form);
 			});
 			listener.Stop();
 
 			Assert.Equal("/fernabschlag/update/setup.exe", asked);
+			// no share shown below zero while the length is not known
+			Assert.DoesNotContain(shown, t => Regex.IsMatch(t, "-[0-9]"));
 			Assert.Equal(100, progress);
 			Assert.Equal(setup, File.ReadAllBytes(Path.Combine(dir, "setup.exe")));
 			// the setup runs as a process of its own

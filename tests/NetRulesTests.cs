@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Threading.Tasks;
 using DorvaVo;
 using Xunit;
@@ -16,11 +17,20 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ServerErrorIsAnsweredAtOnceOtherFailuresAfterThreeTries()
+		public void ServerErrorIsAnsweredAtOnceOtherFailuresAndEmptyAnswersAfterThreeTries()
 		{
 			var net = new clsNet("vendor.example");
 			int before = StandIns.Requests().Length;
 			Assert.Equal("ERROR", net.GetSettings("nosuchsetting", "3.5.0.0"));
+			Assert.Equal(3, StandIns.Requests().Length - before);
+
+			StandIns.Set("\"lang\": \"\"");
+			before = StandIns.Requests().Length;
+			string empty = null;
+			var asking = new Thread(() => empty = net.GetSettings("lang", "3.5.0.0")) { IsBackground = true };
+			asking.Start();
+			Assert.True(asking.Join(10000));
+			Assert.Equal("", empty);
 			Assert.Equal(3, StandIns.Requests().Length - before);
 
 			StandIns.Set("\"servererror\": true");
@@ -30,14 +40,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void WithoutAValidCertificateTheSettingsComeOverHttp()
+		public void WithoutAValidCertificateNothingIsAskedOverHttp()
 		{
 			// the stand-in's certificate does not name localhost
 			var net = new clsNet("localhost");
 			net.CheckHttps();
 
-			Assert.Equal("http://", net._sHttp);
-			Assert.Equal("ntp.vendor.example", net.GetSettings("ntp", "3.5.0.0"));
+			Assert.Equal("https://", net._sHttp);
+			Assert.Equal("MD5ERROR", net.GetMD5("3.5.0.0"));
 		}
 
 		[Theory]

@@ -91,6 +91,9 @@ namespace Tests
 				print.Text = roll;
 				string[] lines = print.Lines;
 				lines[1] += " - " + main._cLang.sFieldRemoteKnockoff;
+				// the basketing and knock-off lines as a clock that pads them with blanks prints them
+				lines[15] += "    ";
+				lines[16] += "    ";
 				print.Lines = lines;
 				Set(main, "bWithSignatur", true);
 				Assert.True((bool)Call(main, "HoleAbschlagZeit"));
@@ -176,10 +179,14 @@ namespace Tests
 		[Fact]
 		public void TheReadOutWritesTheRaceFileUploadsAndMailsItWithTheClockRoll()
 		{
+			// the upload account is the one of the server's setting
+			StandIns.Set("\"clock\": {\"connected\": false}, \"values\": {\"ftpvars\": \"fancier;secret;\"}");
 			Task program;
 			string app;
 			var main = ClockTests.StartedOnClockPort(out program, out app);
 			int mails = StandIns.Mails().Length;
+			// a clock language changed to PT and back to DE, as Settings > Language sets it
+			Ui.Do(main, () => { main._sSelClockLang = "PT"; main._sSelClockLang = "DE"; });
 			RollAsCreatePdfFileLeavesIt(main);
 			string week = Ui.Get(main, () => Ui.Field<string>(main, "sFlugKw"));
 			ReadOut(main);

@@ -121,23 +121,41 @@ namespace Tests
 		[Fact]
 		public void SecondClockMergesWithTheFirst()
 		{
+			const string abschlag = "15.06.2024 09:39:42   15.06.2024 09:39:42";
 			var s = Uhr(new clsSolroza());
 			s.AddTauben(Satz("AAAA0001"), "", " ");
 			s.AddTauben(Satz("AAAA0002", "1506100000"), "", "!");
 			s.AddTauben(Satz("AAAA0003"), "", "!");
+			s.AddTauben(Satz("AAAA0004"), abschlag, "V");
+			s.AddTauben(Satz("AAAA0005"), abschlag, "V");
 			Uhr(s);
 			// basketed without time before, arrived now: into Satz3
 			s.AddTauben(Satz("AAAA0001"), "", "!");
 			// an earlier arrival time stays
 			s.AddTauben(Satz("AAAA0002", "1506120000"), "", "!");
 			// changed: out of Satz3 into Satz3VTaube
-			s.AddTauben(Satz("AAAA0003"), "15.06.2024 09:39:42   15.06.2024 09:39:42", "V");
+			s.AddTauben(Satz("AAAA0003"), abschlag, "V");
+			// changed before: stays in Satz3VTaube, whatever the second clock says
+			s.AddTauben(Satz("AAAA0004"), abschlag, "!");
+			s.AddTauben(Satz("AAAA0005"), abschlag, " ");
 
 			Assert.Empty(s.Satz3NoKon);
 			Assert.Equal(new[] { "AAAA0002", "AAAA0001" }, s.Satz3.Select(x => x.Substring(82, 8)));
 			Assert.Equal("1506100000", s.Satz3[0].Substring(20, 10));
 			Assert.Equal('2', s.Satz3[1][19]);
-			Assert.Equal("AAAA0003", s.Satz3VTaube.Single().Substring(82, 8));
+			Assert.Equal(new[] { "AAAA0004", "AAAA0005", "AAAA0003" }, s.Satz3VTaube.Select(x => x.Substring(82, 8)));
+			// each with the ringing date nine days after the knock-off
+			Assert.All(s.Satz3VTaube, x => Assert.Equal("02406", x.Substring(19, 5)));
+		}
+
+		[Fact]
+		public void EachSerialNumberIsTakenOnce()
+		{
+			var s = new clsSolroza();
+			Assert.True(s.AddSerno("4711081500"));
+			Assert.True(s.AddSerno("4711081501"));
+			Assert.False(s.AddSerno("4711081501"));
+			Assert.False(s.AddSerno("4711081500"));
 		}
 
 		[Theory]

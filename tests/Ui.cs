@@ -36,9 +36,6 @@ namespace Tests
 		/// </summary>
 		static Ui()
 		{
-			// the programs run many times in this one process, and some of their downloads are never
-			// closed (clsNet.CheckUpdate's reader): a process of each run's own would have a free connection
-			System.Net.ServicePointManager.DefaultConnectionLimit = 1000;
 			var thread = new Thread(() =>
 			{
 				Application.EnableVisualStyles();

@@ -184,6 +184,12 @@ namespace Tests
 			Ui.Do(general, () => Ui.Field<RadioButton>(general, "rbMoreBg").Checked = true);
 			Ui.Click(general, "btnOk");
 			Ui.Gone(general);
+			// Cancel keeps what OK stored
+			DorvaVoRun.Menu(main, "mnuAllgemein");
+			general = Ui.WaitFor<frmAllgemein>();
+			Ui.Do(general, () => Ui.Field<RadioButton>(general, "rbOneBg").Checked = true);
+			Ui.Click(general, "btnCancel");
+			Ui.Gone(general);
 			string shiftAfterPanel = DorvaVoRun.Ini(app, "SETTINGS", "timeshift");
 
 			DorvaVoRun.Menu(main, "mnuLanguage");

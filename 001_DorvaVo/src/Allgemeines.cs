@@ -88,6 +88,7 @@ namespace DorvaVo
 						return result;
 					}
 				}
+				this.LstSerno.Add(sn);
 			}
 			result = true;
 			return result;
@@ -438,10 +439,10 @@ namespace DorvaVo
 							BenannteWerteValuesNeu = satz.Substring(30, 52);
 							satz = CheckBenennungen(satz, BenannteWerteValuesNeu, BenannteWerteValues);
 
-							ManipuliereVTaube(satz, abschlag);
+							satz = ManipuliereVTaube(satz, abschlag);
 							Satz3VTaube[index] = satz;
 						} else {
-							ManipuliereVTaube(satz, abschlag);
+							satz = ManipuliereVTaube(satz, abschlag);
 							Satz3VTaube.Add(satz);
 						}
 					} else {
@@ -459,7 +460,7 @@ namespace DorvaVo
 								BenannteWerteValuesNeu = satz.Substring(30, 52);
 								satz = CheckBenennungen(satz, BenannteWerteValuesNeu, BenannteWerteValues);
 							
-								ManipuliereVTaube(satz, abschlag); 
+								satz = ManipuliereVTaube(satz, abschlag);
 								Satz3VTaube[index] = satz;
 							} else {
 								//Existiert der Satz in Satz3NoKon? Dann diesen ersetzen, sonst Satz anhängen
@@ -524,7 +525,7 @@ namespace DorvaVo
 								BenannteWerteValuesNeu = satz.Substring(30, 52);
 								satz = CheckBenennungen(satz, BenannteWerteValuesNeu, BenannteWerteValues);
 								
-								ManipuliereVTaube(satz, abschlag); 
+								satz = ManipuliereVTaube(satz, abschlag);
 								Satz3VTaube[index] = satz;
 							} else {
 								index = GetTaubenIndex(serno, Satz3NoKon);	
@@ -744,14 +745,9 @@ namespace DorvaVo
 							index = GetTaubenIndex(cCert, Satz3);
 							if (index > -1)
 							{
-								int i1 = 0;
-								int i2 = 0;
-
-								// Chars 20-29 are read as a number. The stored record is replaced
-								// only when its value is larger than the new one.
-								int.TryParse(Satz3[index].Substring(20, 10), out i1);
-								int.TryParse(satz.Substring(20, 10), out i2);
-								if (i1 > i2)
+								// Chars 20-29 hold the time as DDMMhhmmss. The stored record is
+								// replaced only when the new time is earlier.
+								if (PruefeZeit1KleinerZeit2(satz.Substring(20, 10), Satz3[index].Substring(20, 10)))
 								{
 									Satz3[index] = satz;
 								}

@@ -532,11 +532,12 @@ namespace DorvaVo
         }
 
         /// <summary>
-        /// A new timer is created on every start. Stop only acts on the one most recently assigned
-        /// to timerUS.
+        /// A new timer is created on every start; the one running before is stopped first, so only
+        /// the timer assigned to timerUS can end the list read.
         /// </summary>
         private void StartTimerUhrenstreifen()
         {
+            StopTimerUhrenstreifen();
             timerUS = new System.Timers.Timer(2000);
             timerUS.Elapsed += new ElapsedEventHandler(OnTimedEvent);
             timerUS.Enabled = true;
@@ -1146,7 +1147,7 @@ namespace DorvaVo
             _serialPort.Write(send, 0, send.Length);
 
 
-            richTextBox1.Text = richTextBox1.Text + Environment.NewLine + send.ToString();
+            richTextBox1.Text = richTextBox1.Text + Environment.NewLine + _cHelp.ByteArrayToHexString(send);
         }
 
         /// <summary>

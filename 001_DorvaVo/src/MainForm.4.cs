@@ -56,8 +56,8 @@ namespace DorvaVo
 				{
 					if (iTagErsteTaube < iTagAnschlag)
 					{
-						// Wir sind im nächsten Monat
-						iMonatAnschlag++;
+						// Wir sind im nächsten Monat, nach Dezember im Januar
+						iMonatAnschlag = iMonatAnschlag % 12 + 1;
 					}
 					if (iMonatAnschlag < 10)
 					{
@@ -113,8 +113,8 @@ namespace DorvaVo
 				{
 					if (iTagErsteTaube < iTagAnschlag)
 					{
-						// Wir sind im nächsten Monat
-						iMonatAnschlag++;
+						// Wir sind im nächsten Monat, nach Dezember im Januar
+						iMonatAnschlag = iMonatAnschlag % 12 + 1;
 					}
 					if (iMonatAnschlag < 10)
 					{
@@ -610,10 +610,10 @@ namespace DorvaVo
 
                             if (rtfPrint.Lines[i].Trim().Length > 54)
                             {
-                                // The signature is the last two characters of the untrimmed line.
+                                // The signature is the last two characters of the trimmed line.
                                 // It is read only when the trimmed line is over 54 characters, or
                                 // over 64 for EG.
-                                sPrintAnschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Length - 2);
+                                sPrintAnschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Trim().Length - 2);
                             }
                         }
                         else
@@ -624,7 +624,7 @@ namespace DorvaVo
 
                             if (rtfPrint.Lines[i].Trim().Length > 64)
                             {
-                                sPrintAnschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Length - 2);
+                                sPrintAnschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Trim().Length - 2);
                             }
                         }
 					}
@@ -653,7 +653,7 @@ namespace DorvaVo
 
 						if (rtfPrint.Lines[i].Trim().Length > 70)
 						{
-							sPrintAbschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Length - 2);
+							sPrintAbschlagSign = rtfPrint.Lines[i].Trim().Substring(rtfPrint.Lines[i].Trim().Length - 2);
 						}
 						// Only the first knockoff line is used, and basketing lines after it are
 						// not read.
@@ -928,14 +928,15 @@ namespace DorvaVo
 			{
 				string sLine = "";
 
-				StreamReader sr = new StreamReader(logbg);
-
-				while ((sLine = sr.ReadLine()) != null)
+				using (StreamReader sr = new StreamReader(logbg))
 				{
-					if (sLine.IndexOf(snFind) > -1)
+					while ((sLine = sr.ReadLine()) != null)
 					{
-						sOut = "JA";
-						break;
+						if (sLine.IndexOf(snFind) > -1)
+						{
+							sOut = "JA";
+							break;
+						}
 					}
 				}
 			}
@@ -1003,7 +1004,7 @@ namespace DorvaVo
 				StartMailTimer();
 				Application.DoEvents();
 				sm.SendAndWait();
-				while (!bMailTimeOut && !bDone)
+				while (!bMailTimeOut && !bDone && sm.sErrMsg == null)
 				{
 					Application.DoEvents();
 					if (sm.bMailSent)
@@ -1070,7 +1071,7 @@ namespace DorvaVo
 				StartMailTimer();
 				Application.DoEvents();
 				sm.SendAndWait();
-				while (!bMailTimeOut && !bDone)
+				while (!bMailTimeOut && !bDone && sm.sErrMsg == null)
 				{
 					Application.DoEvents();
 					if (sm.bMailSent)
@@ -1179,7 +1180,7 @@ namespace DorvaVo
 					StartMailTimer();
 					Application.DoEvents();
 					sm.SendAndWait();
-					while (!bMailTimeOut && !bDone)
+					while (!bMailTimeOut && !bDone && sm.sErrMsg == null)
 					{
 						Application.DoEvents();
 						if (sm.bMailSent)

@@ -59,9 +59,9 @@ namespace DorvaVo
         if (this.rtfPrint.Lines.Length > 6)
         {
           string str = this.rtfPrint.Lines[6];
-          // Takes 11 characters after the first ':'. Without a colon, IndexOf returns -1 and the
-          // 11 characters are taken from the start of the line.
-          this.sBgSn = str.Substring(str.IndexOf(':') + 1, 11).Trim();
+          // Takes up to 11 characters after the first ':'. Without a colon, IndexOf returns -1
+          // and they are taken from the start of the line.
+          this.sBgSn = str.Substring(str.IndexOf(':') + 1).PadRight(11).Substring(0, 11).Trim();
           if (this.sBgSn.IndexOf('-') > -1)
             this.sBgSn = this.sBgSn.Substring(0, this.sBgSn.IndexOf('-') - 1).Trim();
         }

@@ -403,8 +403,9 @@ namespace DorvaVo
         public string _sSmtpPort = "";
 
         public string _sSolrozaSmtpServer = "smtp.1und1.de";
-        public string _sSolrozaSmtpUser = "mailer@vendor.example";
-        public string _sSolrozaSmtpPw = "<SMTP_PASSWORD>";
+        // The vendor's mail account comes from the server's "mail" setting (GetEmailSettings).
+        public string _sSolrozaSmtpUser = "";
+        public string _sSolrozaSmtpPw = "";
         public string _sSolrozaSmtpPort = "587";
         public bool _bSolrozaSmtpSsl = true;
         public string _sSolrozaSmtpTo = "mailer@vendor.example";
@@ -782,6 +783,20 @@ namespace DorvaVo
                             }
                         }
 
+                    }
+                    else
+                    {
+                        // DE (again): the command codes, record length and INT version of a DE clock
+                        _GETBGZUECHTER = "FA";
+                        _GETBGZUECHTERNR = "F9";
+                        _GETBGVERSION = "F5";
+                        _GETBGSERNO = "FF";
+                        _GETBGZEIT = "F7";
+                        _GETBGFLUGDATEN = "FD";
+                        _GETBGUHR = "F4";
+                        _GETBGZUORDNUNG = "F3";
+                        _BGFLUGDATEN_LEN = 69;
+                        _sIntVersion = "INT13";
                     }
                     SetStatusTimeZone();
 

@@ -421,19 +421,14 @@ namespace DorvaVo
 		  try {
 		    string sUrl = _cNet.GetSettings("lang", _cGAI._asVersion, "DE");
 		
-		    // Versions are compared as whole numbers after removing the dots, so "1.2.3" becomes
-		    // 123 and "1.2.10" becomes 1210, and an update is reported. A part that does not parse
-		    // counts as 0.
-		    sAkt = sAkt.Replace(".", "");
-		    string sCheck = sUrl.Replace(".", "");
+		    // Versions are compared part by part, so "1.2.10" is newer than "1.2.9". An installed
+		    // version that does not parse counts as 0.0, one from the server as no update.
+		    Version vAkt;
+		    Version vCheck;
 		
-		    Int32 iAkt = 0;
-		    Int32 iCheck = 0;
+		    if (!Version.TryParse(sAkt, out vAkt)) vAkt = new Version(0, 0);
 		
-		    Int32.TryParse(sAkt, out iAkt);
-		    Int32.TryParse(sCheck, out iCheck);
-		
-		    if (iAkt < iCheck) {
+		    if (Version.TryParse(sUrl, out vCheck) && vAkt < vCheck) {
 		      return true;
 		    }else{
 		      return false;

@@ -431,7 +431,7 @@ namespace DorvaVo
         private string stdMsgNochEinBg = "Möchten Sie ein weiteres Bediengerät von \r\n{0} ({1})\r\n abschlagen?\r\n\r\nBITTE BEACHTEN:\r\nEs muss sich dabei um den gleichen Flug handeln!";
         public string sNochEinBg = "";
 
-        private string stdMsgNaechstesBg = "msgNaechstesBg=Bitte schließen Sie das andere Bediengerät des gleichen Züchters (gleicher Flug) an.";
+        private string stdMsgNaechstesBg = "Bitte schließen Sie das andere Bediengerät des gleichen Züchters (gleicher Flug) an.";
         public string sMsgNaechstesBg = "";
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace DorvaVo
         public clsNet(string domain)
         {
 
-            // disable, if https will not work
+            // every request goes over https
             _bUseHttps = true;
 
             System.Net.ServicePointManager.ServerCertificateValidationCallback += ValidateRemoteCertificate;
@@ -105,9 +105,9 @@ namespace DorvaVo
                 return;
 
             }
-            // if we don't have ssl
-            catch (WebException) { _bUseHttps = false; } 
-            catch (System.Exception) { _bUseHttps = false; }
+            // a failed probe keeps https: later requests are never sent in plain text
+            catch (WebException) { } 
+            catch (System.Exception) { }
             finally { clt.Dispose(); }
 
         }
@@ -174,7 +174,7 @@ namespace DorvaVo
             {
                 return "MD5ERROR";
             }
-            finally { clt = null; }
+            finally { clt.Dispose(); }
         }
 
 
@@ -207,6 +207,7 @@ namespace DorvaVo
             {
                 res = ex.Message;
             }
+            finally { client.Dispose(); }
 
             return res;
         }
@@ -228,24 +229,25 @@ namespace DorvaVo
             WebClient client = new System.Net.WebClient();
             try
             {
-                StreamReader reader = new System.IO.StreamReader(client.OpenRead(ulr));
+                using (StreamReader reader = new System.IO.StreamReader(client.OpenRead(ulr)))
+                {
+                    string[] words = new string[2];
+                    words[0] = reader.ReadLine();
+                    string s = words[0].Substring(words[0].IndexOf('=') + 1);
+                    sVersion = s;
+                    response = s;
 
-                string[] words = new string[2];
-                words[0] = reader.ReadLine();
-                string s = words[0].Substring(words[0].IndexOf('=') + 1);
-                sVersion = s;
-                response = s;
-
-                words[1] = reader.ReadLine();
-                string s1 = words[1].Substring(words[1].IndexOf('=') + 1);
-                sDatum = s1;
-
+                    words[1] = reader.ReadLine();
+                    string s1 = words[1].Substring(words[1].IndexOf('=') + 1);
+                    sDatum = s1;
+                }
             }
             catch (System.Exception)
             {
                 sVersion = "0.0.0";
                 sDatum = "00.00.0000";
             }
+            finally { client.Dispose(); }
 
             string[] arrayUpdateInfo = { sVersion, sDatum };
 
@@ -347,6 +349,8 @@ namespace DorvaVo
                         {
                             return strRet;
                         }
+                        // an empty answer counts as a try, as a failed one does
+                        i++;
 
                     }
 
@@ -439,6 +443,7 @@ namespace DorvaVo
 
                 throw ex;
             }
+            finally { client.Dispose(); }
         }
 
         public string HoleReferenzZeit()
@@ -472,6 +477,7 @@ namespace DorvaVo
             {
                 return "";
             }
+            finally { client.Dispose(); }
         }
 
 

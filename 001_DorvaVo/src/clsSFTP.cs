@@ -27,12 +27,6 @@ namespace DorvaVo
             _sFtpUser = user;
             _sFtpPw = pw;
             _sFtpStdDir = stdDir;
-
-            // TEMP settings
-
-            _sFtpHost = "upload.example";
-            _sFtpUser = "<SFTP_USER>";
-            _sFtpPw = "<SFTP_PASSWORD>";
         }
 
 
@@ -47,6 +41,7 @@ namespace DorvaVo
 
             try
             {
+                if (_sftp != null) { _sftp.Dispose(); }
                 _sftp = new SftpClient(_sFtpHost, _sFtpUser, _sFtpPw);
                 _sftp.Connect();
                 if (_sftp.IsConnected)
@@ -65,6 +60,7 @@ namespace DorvaVo
             {
                 _sLastErrorMsg = ex.Message;
                 _bHaveError = true;
+                if (_sftp != null && _sftp.IsConnected) { _sftp.Disconnect(); }
             }
 
             return b;
@@ -174,16 +170,19 @@ namespace DorvaVo
                     return b;
                 }
                 
+                // an absolute path keeps its leading '/' in every step
+                string sRoot = "";
                 if (path[0] == '/')
                 {
                     path = path.Substring(1);
+                    sRoot = "/";
                 }
 
                 string[] arrDirs = path.Split('/');
 
                 for (int i = 0; i < arrDirs.Length; i++)
                 {
-                    string subPath = string.Join("/", arrDirs, 0, i + 1);
+                    string subPath = sRoot + string.Join("/", arrDirs, 0, i + 1);
                     if (!_sftp.Exists(subPath))
                     {
                         _sftp.CreateDirectory(subPath);

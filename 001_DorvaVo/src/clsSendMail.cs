@@ -211,14 +211,14 @@ namespace DorvaVo
             }
 
             // CC
-            if (!string.IsNullOrEmpty(_sCc) || !string.IsNullOrWhiteSpace(_sCc))
+            if (!string.IsNullOrEmpty(_sCc) && !string.IsNullOrWhiteSpace(_sCc))
             {
                 MailAddress cc = new MailAddress(_sCc);
                 msg.CC.Add(cc);
             }
 
             // BCC
-            if (!string.IsNullOrEmpty(_sBcc) || !string.IsNullOrWhiteSpace(_sBcc))
+            if (!string.IsNullOrEmpty(_sBcc) && !string.IsNullOrWhiteSpace(_sBcc))
             {
                 MailAddress bcc = new MailAddress(_sBcc);
                 msg.Bcc.Add(bcc);
@@ -248,30 +248,36 @@ namespace DorvaVo
             int versuche = 3;
             int wartezeit = 5000;
 
-            for (int i = 0; i < versuche && bMailSent == false; i++)
+            // the message, and with it the attachment files, is released however sending ends
+            try
             {
-                try
+                for (int i = 0; i < versuche && bMailSent == false; i++)
                 {
-                    _smtp.Send(msg);
+                    try
+                    {
+                        _smtp.Send(msg);
 
-                    msg.Dispose();
+                        bMailSent = true;
+                        IsError = false;
+                        sErrMsg = null;
+                        sErrInnerException = null;
 
-                    bMailSent = true;
-                    IsError = false;
-                    sErrMsg = null;
-                    sErrInnerException = null;
+                        i = versuche;
+                    }
+                    catch (SmtpException ex)
+                    {
+                        IsError = true;
+                        sErrMsg = ex.Message.ToString();
+                        sErrInnerException = ex.InnerException != null ? ex.InnerException.Message.ToString() : null;
+                        System.Threading.Thread.Sleep(wartezeit);
 
-                    i = versuche;
+                    }
+
                 }
-                catch (SmtpException ex)
-                {
-                    IsError = true;
-                    sErrMsg = ex.Message.ToString();
-                    sErrInnerException = ex.InnerException != null ? ex.InnerException.Message.ToString() : null;
-                    System.Threading.Thread.Sleep(wartezeit);
-
-                }
-
+            }
+            finally
+            {
+                msg.Dispose();
             }
 
 
@@ -327,14 +333,14 @@ namespace DorvaVo
             }
 
             // CC
-            if (!string.IsNullOrEmpty(_sCc) || !string.IsNullOrWhiteSpace(_sCc))
+            if (!string.IsNullOrEmpty(_sCc) && !string.IsNullOrWhiteSpace(_sCc))
             {
                 MailAddress cc = new MailAddress(_sCc);
                 msg.CC.Add(cc);
             }
 
             // BCC
-            if (!string.IsNullOrEmpty(_sBcc) || !string.IsNullOrWhiteSpace(_sBcc))
+            if (!string.IsNullOrEmpty(_sBcc) && !string.IsNullOrWhiteSpace(_sBcc))
             {
                 MailAddress bcc = new MailAddress(_sBcc);
                 msg.Bcc.Add(bcc);
@@ -348,6 +354,7 @@ namespace DorvaVo
             // sende Mail asynchron
             try
             {
+                _smtp.SendCompleted -= SendCompletedCallback;
                 _smtp.SendCompleted += new SendCompletedEventHandler(SendCompletedCallback);
 
                 string userState = "test message1";
@@ -364,8 +371,6 @@ namespace DorvaVo
         {
             string token = (string)e.UserState;
 
-            System.Net.Mail.SmtpException smtpEx = new SmtpException();
-
             if (e.Cancelled)
             {
                 sMessage = string.Format("[{0}] Send canceled.", token);
@@ -379,7 +384,6 @@ namespace DorvaVo
             }
 
             sMessage = "Mail gesendet";
-            sMessage = smtpEx.StatusCode.ToString();
             bMailSent = true;
         }
 

@@ -76,6 +76,7 @@ namespace DorvaVo
 		/// <param name="e"></param>
 		void BtnOkClick(object sender, EventArgs e)
 		{
+			DialogResult = DialogResult.OK;
 			Close();
 		}
 		/// <summary>
@@ -85,8 +86,12 @@ namespace DorvaVo
 		/// <param name="e"></param>
 		void FrmAllgemeinFormClosing(object sender, FormClosingEventArgs e)
 		{
-			// Runs on every close, including Cancel and the title bar, so the chosen option is
-			// always stored and written to the ini.
+			// Only OK stores the chosen option and writes it to the ini; Cancel and the title bar
+			// keep the stored one.
+			if (DialogResult != DialogResult.OK)
+			{
+				return;
+			}
 			if (rbOneBg.Checked)
 			{
 				mainForm._bMoreBGs = false;

@@ -282,9 +282,9 @@ namespace DorvaVo
 		/// </summary>
 		private void AddMail()
 		{
-			// Adding is refused once listPnl already holds iMaxMail panels, e.g. with iMaxMail 5
-			// at most five dynamic fields besides txtMail1.
-			if (listPnl.Count > mainForm.iMaxMail - 1)
+			// Adding is refused once txtMail1 and listPnl hold iMaxMail fields, e.g. with iMaxMail 5
+			// at most four dynamic fields besides txtMail1: keys mail0 to mail4, all read again.
+			if (listPnl.Count > mainForm.iMaxMail - 2)
 			{
 				MessageBox.Show(string.Format(mainForm._cLang.sMsgMaxMailAddr, mainForm.iMaxMail),
 				                mainForm._cLang.sInformation, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
@@ -361,7 +361,7 @@ namespace DorvaVo
 					if (ctr.GetType() == typeof(System.Windows.Forms.TextBox))
 					{
 						// falls die Felder nicht leer sind, prüfen
-						if (!String.IsNullOrEmpty(ctr.Text) || !String.IsNullOrWhiteSpace(ctr.Text))
+						if (!String.IsNullOrEmpty(ctr.Text) && !String.IsNullOrWhiteSpace(ctr.Text))
 						{
 							sMail = ctr.Text;
 
@@ -426,6 +426,11 @@ namespace DorvaVo
 				}
 				else
 				{
+					// the provider's server needs only the sender, which PruefeSmtpEingaben checks
+					if (!PruefeSmtpEingaben())
+					{
+						return false;
+					}
 					ini.IniWriteValue("SMTP", "smtpuse", "1");
 				}
 				
@@ -457,7 +462,7 @@ namespace DorvaVo
 						if (ctr.GetType() == typeof(System.Windows.Forms.TextBox))
 						{
 							// falls die Felder nicht leer sind Speichern
-							if (!String.IsNullOrEmpty(ctr.Text) || !String.IsNullOrWhiteSpace(ctr.Text))
+							if (!String.IsNullOrEmpty(ctr.Text) && !String.IsNullOrWhiteSpace(ctr.Text))
 							{
 								// iMail counts only non-empty fields, so keys stay contiguous:
 								// fields "a", "", "b" give mail1=a and mail2=b.
@@ -647,7 +652,7 @@ namespace DorvaVo
 						if (ctr.GetType() == typeof(System.Windows.Forms.TextBox))
 						{
 							// falls die Felder nicht leer sind Speichern
-							if (!String.IsNullOrEmpty(ctr.Text) || !String.IsNullOrWhiteSpace(ctr.Text))
+							if (!String.IsNullOrEmpty(ctr.Text) && !String.IsNullOrWhiteSpace(ctr.Text))
 							{
 								sMailAddr += ";" + ctr.Text;
 							}
@@ -677,8 +682,8 @@ namespace DorvaVo
 				var bSend = false;
 				cSmtp.SendAndWait();
 				
-				// warte ein wenig auf den SendComplete-Event
-				while (!mainForm.bMailTimeOut && !bSend)
+				// warte ein wenig auf den SendComplete-Event; ein Fehler beim Senden beendet das Warten
+				while (!mainForm.bMailTimeOut && !bSend && cSmtp.sErrMsg == null)
 				{
 					Application.DoEvents();
 					if (cSmtp.bMailSent)
@@ -718,8 +723,9 @@ namespace DorvaVo
 			}
 			catch (Exception)
 			{
-				// The cursor is reset before the exception propagates.
+				// The cursor is reset and the mail timer stopped before the exception propagates.
 				Cursor = Cursors.Default;
+				mainForm.StopMailTimer();
 				throw;
 			}
 		}

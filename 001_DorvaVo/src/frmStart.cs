@@ -57,7 +57,11 @@ namespace DorvaVo
                         {
                             using (Stream stream = response.GetResponseStream())
                             {
-                                this.imgWerbung.Image = Image.FromStream(stream);
+                                // a copy: GDI+ needs an image's stream for as long as the image lives
+                                using (Image img = Image.FromStream(stream))
+                                {
+                                    this.imgWerbung.Image = new Bitmap(img);
+                                }
                             }
                         }
                     }
@@ -103,7 +107,7 @@ namespace DorvaVo
                 }
                 else
                 {
-                    sOut = sOut + "Programmintegrität: OK" + Environment.NewLine;
+                    sOut = "Programmintegrität: OK" + Environment.NewLine;
                     AddText(rtfStatus, sOut, Color.Green);
                     if (mainForm.APPUPDATE)
                     {
@@ -555,7 +559,8 @@ namespace DorvaVo
         private void LadeEinstellungen()
         {
             String sBgs = mainForm._cNet.GetSettings("bg", mainForm._cGAI._asVersion, "DE");
-            if (!String.IsNullOrEmpty(sBgs) || !String.IsNullOrWhiteSpace(sBgs))
+            // a failed request ("ERROR", "SERVERERROR") gives no list: the standard list is used
+            if (sBgs != "ERROR" && sBgs != "SERVERERROR" && (!String.IsNullOrEmpty(sBgs) || !String.IsNullOrWhiteSpace(sBgs)))
             {
                 String[] sarrBgs = sBgs.Split(';');
                 mainForm.lstGueltigeBGs = sarrBgs.OfType<String>().ToList();
@@ -570,20 +575,21 @@ namespace DorvaVo
             }
 
             String sBgSprachen = mainForm._cNet.GetSettings("bglang", mainForm._cGAI._asVersion, "DE");
-            if (!String.IsNullOrEmpty(sBgSprachen) || !String.IsNullOrWhiteSpace(sBgSprachen))
+            if (sBgSprachen != "ERROR" && sBgSprachen != "SERVERERROR" && (!String.IsNullOrEmpty(sBgSprachen) || !String.IsNullOrWhiteSpace(sBgSprachen)))
             {
                 String[] sarrBgSprachen = sBgSprachen.Split(';');
                 mainForm.lstGueltigeBgSprachen = sarrBgSprachen.OfType<String>().ToList();
             }
 
             mainForm.sHelpUrl = mainForm._cNet.GetSettings("help", mainForm._cGAI._asVersion, "DE");
-            if (mainForm.sHelpUrl.ToLower() == "err" || String.IsNullOrEmpty(mainForm.sHelpUrl) || String.IsNullOrWhiteSpace(mainForm.sHelpUrl))
+            if (mainForm.sHelpUrl.ToLower() == "err" || mainForm.sHelpUrl == "ERROR" || mainForm.sHelpUrl == "SERVERERROR" || String.IsNullOrEmpty(mainForm.sHelpUrl) || String.IsNullOrWhiteSpace(mainForm.sHelpUrl))
             {
                 mainForm.sHelpUrl = mainForm.stdHelpUrl;
             }
             String sRef = mainForm._cNet.GetSettings("ref", mainForm._sSelClockLang, "DE");
             int iRef = 0;
-            int.TryParse(sRef, out iRef);
+            // without a number from the server the check keeps its built-in tolerance
+            if (!int.TryParse(sRef, out iRef)) iRef = mainForm.iMaxRefTimeDiff;
             if (iRef == -1)
             {
                 mainForm.bCheckReferenzZeit = false;
@@ -618,7 +624,7 @@ namespace DorvaVo
                     File.Copy(filePathSour, filePathDest, true);
                     bRet = true;
                 }
-                catch (IOException)
+                catch (Exception)
                 {
                     bRet = false;
                 }
@@ -638,7 +644,6 @@ namespace DorvaVo
                 return;
             }
             String sInstalledVer = mainForm._cGAI._asVersion.Substring(mainForm._cGAI._asVersion.IndexOf(':') + 1).Trim();
-            sInstalledVer = sInstalledVer.Replace(".", "");
             try
             {
                 String[] sUpDate = new String[2];
@@ -647,14 +652,12 @@ namespace DorvaVo
                 if (sNeuVer != "0.0.0")
                 {
                     mainForm.APPNEUVER = sNeuVer;
-                    sNeuVer = sNeuVer.Replace(".", "");
-                    int ilocalVer = 0;
-                    int ionlineVer = 0;
-                    int.TryParse(sInstalledVer, out ilocalVer);
-                    int.TryParse(sNeuVer, out ionlineVer);
-                    if ((ilocalVer != 0) && (ionlineVer != 0))
+                    // compared part by part: 3.10.0.0 is higher than 3.9.0.0
+                    Version localVer;
+                    Version onlineVer;
+                    if (Version.TryParse(sInstalledVer, out localVer) && Version.TryParse(sNeuVer, out onlineVer))
                     {
-                        if (ilocalVer < ionlineVer)
+                        if (localVer < onlineVer)
                         {
                             mainForm.APPUPDATE = true;
                         }

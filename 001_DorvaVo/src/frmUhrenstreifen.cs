@@ -84,7 +84,8 @@ namespace DorvaVo
         }
 		
 		/// <summary>
-		/// Returns false only when the backup folder is missing, which leaves the list unchanged.
+		/// Returns false when the backup folder is missing or cannot be listed, which leaves the
+		/// list unchanged.
 		/// </summary>
 		bool LadeFiles() {
 			try {
@@ -116,6 +117,7 @@ namespace DorvaVo
 			}
 			catch (System.Exception ex) {
 				MessageBox.Show(mainForm._cLang.sMsgFuLoadErr, mainForm._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				return false;
 			}
 			return true;
 		}

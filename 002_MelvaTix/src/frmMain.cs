@@ -69,6 +69,11 @@ namespace MelvaTix
 				{
 					StartDownload();
 				}
+				else
+				{
+					lblDown.Text = _cLang.sDownloadErr;
+					btnQuit.Enabled = true;
+				}
 			}
 			else
 			{
@@ -120,24 +125,24 @@ namespace MelvaTix
 			}
 			try
 			{
-				aParams[0] = aParams[0].Trim().Replace("-", "");
+				aParams[0] = aParams[0].Trim().Substring(1);
 				aParams[0] = aParams[0].Replace("*", " ");
 
 				aParams[1] = aParams[1].Trim().Substring(1).Replace("*", " ");
 
-				aParams[2] = aParams[2].Trim().Replace("-", "");
+				aParams[2] = aParams[2].Trim().Substring(1);
 				if (aParams[2].Substring(aParams[2].Length - 1, 1) == @"/")
 				{
 					aParams[2] = aParams[2].Substring(0, aParams[2].Length - 1);
 				}
 
-				aParams[3] = aParams[3].Trim().Replace("-", "");
+				aParams[3] = aParams[3].Trim().Substring(1);
 
-				aParams[4] = aParams[4].Trim().Replace("-", "");
+				aParams[4] = aParams[4].Trim().Substring(1);
 
-				aParams[5] = aParams[5].Trim().Replace("-", "");
+				aParams[5] = aParams[5].Trim().Substring(1);
 
-				aParams[6] = aParams[6].Trim().Replace("-", "");
+				aParams[6] = aParams[6].Trim().Substring(1);
 
 				_sSelLang = aParams[6];
 			}
@@ -220,6 +225,8 @@ namespace MelvaTix
 					double bytesIn = double.Parse(e.BytesReceived.ToString());
 					double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
 					double percentage = bytesIn / totalBytes * 100;
+					// without a content length (-1) the share is not known: label and bar stay as they are
+					if (totalBytes <= 0) return;
 
 					var s1 = CalcBytes(bytesIn, @"mb");  // 2.34 mb
 					var s2 = CalcBytes(totalBytes, @"mb");  // 15.55 mb

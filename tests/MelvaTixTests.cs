@@ -64,7 +64,7 @@ namespace Tests
 			Assert.Equal(100, progress);
 			Assert.Equal(setup, File.ReadAllBytes(Path.Combine(dir, "setup.exe")));
 			// the setup runs as a process of its own
-			for (int i = 0; i < 100 && !File.Exists(record); i++) Thread.Sleep(100);
+			for (int i = 0; i < 100 && !(File.Exists(record) && File.ReadAllText(record).EndsWith("\n")); i++) Thread.Sleep(100);
 			Assert.StartsWith("setup.exe", File.ReadAllText(record));
 		}
 

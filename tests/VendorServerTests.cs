@@ -112,7 +112,7 @@ namespace Tests
 			Ui.Click(update, "btnJa");
 			Ui.Join(program);
 			// the updater is a program of its own: it downloads the setup and starts it
-			for (int i = 0; i < 300 && !File.Exists(record); i++) Thread.Sleep(100);
+			for (int i = 0; i < 300 && !(File.Exists(record) && File.ReadAllText(record).EndsWith("\n")); i++) Thread.Sleep(100);
 
 			Assert.Equal("3.5.0.0", shown[0]);
 			Assert.Equal("3.6.0.0", shown[1]);

@@ -20,8 +20,8 @@ echo "HOME=$HOME; the stand-in programs, browser and file manager record their r
 echo "mails arrive in build/vendor-state/mail"
 
 case "$PROGRAM" in
-	melvatix) EXE=002_MelvaTix/bin/Release/net48/MelvaTix.exe ;;
-	dorvavo) EXE=001_DorvaVo/bin/Release/net48/DorvaVo.exe ;;
+	melvatix) EXE=MelvaTix/bin/Release/net48/MelvaTix.exe ;;
+	dorvavo) EXE=DorvaVo/bin/Release/net48/DorvaVo.exe ;;
 	*) echo "usage: $0 melvatix|dorvavo [arguments]"; exit 2 ;;
 esac
 stubs/standins.sh build/vendor-state & STANDINS=$!

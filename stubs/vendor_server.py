@@ -23,7 +23,7 @@ import standin_settings
 HERE = os.path.dirname(os.path.abspath(__file__))
 BUILD = os.path.abspath(sys.argv[1])
 STATE = os.path.abspath(sys.argv[2])
-LANG_INI = os.path.join(HERE, '..', '001_DorvaVo', 'lang.ini')
+LANG_INI = os.path.join(HERE, '..', 'DorvaVo', 'lang.ini')
 PROGRAMS = {'setup.exe', 'TeamViewerQS_de-idcbqbvtx7.exe'}
 
 # the built-in key and IV of clsCrypt.decryptNeu

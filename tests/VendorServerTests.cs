@@ -87,7 +87,7 @@ namespace Tests
 		[Fact]
 		public void ANewerLanguageFileIsDownloadedAndUsed()
 		{
-			File.Copy(Ui.RepoPath("001_DorvaVo", "lang.ini"), Path.Combine(DorvaVoRun.Dir, "lang.ini"), true);
+			File.Copy(Ui.RepoPath("DorvaVo", "lang.ini"), Path.Combine(DorvaVoRun.Dir, "lang.ini"), true);
 			DorvaVoRun.Configure();
 			Task program;
 			var main = DorvaVoRun.Started(out program);

@@ -38,7 +38,7 @@ namespace DorvaVo
       if (!this.CheckBgVersionOk(this.sBgVersion))
       {
         this.Cursor = Cursors.Default;
-        int num = (int) MessageBox.Show(this._cLang.sClockNotSupported);
+        MessageBox.Show(this._cLang.sClockNotSupported);
         return false;
       }
       if (this._sSelClockLang == "DE")
@@ -121,33 +121,33 @@ namespace DorvaVo
     {
       if (this.bWantClose)
         return;
-      string str1 = "";
+      string sFehler = "";
       string sError = this._cLang.sErrorOccurred;
       switch (von)
       {
         case "HOLEVBRINGE":
-          str1 = this._cLang.sErrorReadClock;
+          sFehler = this._cLang.sErrorReadClock;
           break;
         case "BGDATEN":
-          str1 = this._cLang.sErrorReadClock;
+          sFehler = this._cLang.sErrorReadClock;
           break;
         case "ERSTELLESATZART":
-          str1 = this._cLang.sErrorClockRoll;
+          sFehler = this._cLang.sErrorClockRoll;
           break;
         case "SAVEONFTP":
-          str1 = this._cLang.sErrorFtp;
+          sFehler = this._cLang.sErrorFtp;
           break;
         default:
-          str1 = this._cLang.sErrorOccurred;
+          sFehler = this._cLang.sErrorOccurred;
           break;
       }
-      string str2 = str1 + "\r\n\r\n";
+      string sFehlerAbsatz = sFehler + "\r\n\r\n";
       // When Satz2 already holds records, a different hint is shown than when nothing was read.
-      string text = (this.solroza.Satz2.Count <= 0 ? str2 + this._cLang.sErrorReReadClock : str2 + this._cLang.sErrorReadTimeOut2Clock);
+      string text = (this.solroza.Satz2.Count <= 0 ? sFehlerAbsatz + this._cLang.sErrorReReadClock : sFehlerAbsatz + this._cLang.sErrorReadTimeOut2Clock);
       this.ClearVars();
       this.ClearBgInfo();
       this.WarteBG();
-      int num = (int) MessageBox.Show(text, sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+      MessageBox.Show(text, sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
     }
 
     /// <summary>
@@ -178,14 +178,14 @@ namespace DorvaVo
           else
           {
             this.WriteBG2Log(this.sBgSn);
-            string format = "";
+            string sFrage = "";
             try
             {
-              format = string.Format(this._cLang.sNochEinBg, sBgZuechter, sPrintZnr);
+              sFrage = string.Format(this._cLang.sNochEinBg, sBgZuechter, sPrintZnr);
             }
             catch (Exception ex)
             {
-              format = string.Format(this._cLang.sNochEinBg, sBgZuechter, sPrintZnr);
+              sFrage = string.Format(this._cLang.sNochEinBg, sBgZuechter, sPrintZnr);
             }
             this.bBgReadMore = false;
             // Reading another device is offered only for DE and PT, and only when _bMoreBGs is
@@ -193,7 +193,7 @@ namespace DorvaVo
             // data is kept.
             if (this._sSelClockLang == "DE" || this._sSelClockLang == "PT")
             {
-              if ((this._bMoreBGs && MessageBox.Show(format, "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes))
+              if ((this._bMoreBGs && MessageBox.Show(sFrage, "Frage", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes))
                 this.bBgReadMore = true;
             }
             if (this.bBgReadMore)
@@ -230,15 +230,15 @@ namespace DorvaVo
               }
               // Example: sBgZuechterNr "01234567890", sFlugKw "23", INT13 gives
               // "w1234523_67890.d00". Other versions insert "_" + sBgSn before the ending.
-              string str2 = (this._sIntVersion == "INT13" ? "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + this.sWdEndung : "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + "_" + this.sBgSn + this.sWdEndung);
+              string sWdName = (this._sIntVersion == "INT13" ? "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + this.sWdEndung : "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + "_" + this.sBgSn + this.sWdEndung);
               // HU splits the breeder number after 2 digits instead of 5: "01234567890" gives
               // "w1223_34567890" plus the ending.
               if (this._sSelClockLang == "HU")
-                str2 = "w" + this.sBgZuechterNr.Substring(1, 2) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(3) + this.sWdEndung;
+                sWdName = "w" + this.sBgZuechterNr.Substring(1, 2) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(3) + this.sWdEndung;
               if ((this._sSelClockLang == "CA" || this._sSelClockLang == "US"))
-                str2 = "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + this.sWdEndung;
-              var str3 = Path.Combine(this._PATH2WD, str2);
-              this.sWdateiName = str2;
+                sWdName = "w" + this.sBgZuechterNr.Substring(1, 5) + this.sFlugKw + "_" + this.sBgZuechterNr.Substring(6) + this.sWdEndung;
+              var sWdPfad = Path.Combine(this._PATH2WD, sWdName);
+              this.sWdateiName = sWdName;
               if (!Directory.Exists(this._PATH2WD))
                 Directory.CreateDirectory(this._PATH2WD);
               if (this._sSelClockLang == "DE")
@@ -249,15 +249,15 @@ namespace DorvaVo
                 if (this.iEinTauben != this.iPrintEingesetzteTauben)
                   this.iEinTauben = this.iPrintEingesetzteTauben;
               }
-              string sToPrintFlugDatum = "** " + this._cLang.sFileCreated + " - " + this._cLang.sVersion + ": " + this._cGAI._asVersion + "**";
-              if (this.solroza.CreateWDatei(this.iEinTauben, this._sSelClockLang, str3, this._cGAI._asVersion, sToPrintFlugDatum))
+              string sCreatedTxt = "** " + this._cLang.sFileCreated + " - " + this._cLang.sVersion + ": " + this._cGAI._asVersion + "**";
+              if (this.solroza.CreateWDatei(this.iEinTauben, this._sSelClockLang, sWdPfad, this._cGAI._asVersion, sCreatedTxt))
               {
-                this.sWdatei = str3;
+                this.sWdatei = sWdPfad;
                 // A test flight creates the file and the clock roll without uploading them or
                 // sending mail.
                 if (this.bIsTestflug)
                 {
-                  int num1 = (int) MessageBox.Show("Die W-Datei und der Uhrenstreifen wurden erstellt aber nicht übertagen.\r\n\r\nBitte schalten Sie das Bediengerät aus.", "Fernabschlag - Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                  MessageBox.Show("Die W-Datei und der Uhrenstreifen wurden erstellt aber nicht übertagen.\r\n\r\nBitte schalten Sie das Bediengerät aus.", "Fernabschlag - Info", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else
                 {
@@ -276,15 +276,14 @@ namespace DorvaVo
                   {
                     this.Cursor = Cursors.Default;
                     this.HideInfoPanel();
-                    string sErrTxt = this._cLang.sClockRollMailErr;
-                    int num = (int) MessageBox.Show(sErrTxt, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(this._cLang.sClockRollMailErr, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                   }
                   this.Cursor = Cursors.Default;
                   this.HideInfoPanel();
                   using (this.frmTfaOk = new frmTfaOk(this))
                   {
-                    int num2 = (int) this.frmTfaOk.ShowDialog();
-                    this.mb = (frmPcPlus) null;
+                    this.frmTfaOk.ShowDialog();
+                    this.mb = null;
                   }
                 }
                 this.ClearVars();
@@ -302,7 +301,7 @@ namespace DorvaVo
                   this.WriteLog(ex.Message, "DELETE-US");
                 }
                 // A new clsSolroza gives the next device an empty data set.
-                this.solroza = (clsSolroza) null;
+                this.solroza = null;
                 this.solroza = new clsSolroza();
               }
               else
@@ -311,8 +310,8 @@ namespace DorvaVo
                 this.HideInfoPanel();
                 using (this.frmDateiError = new frmDateiError(this))
                 {
-                  int num = (int) this.frmDateiError.ShowDialog();
-                  this.mb = (frmPcPlus) null;
+                  this.frmDateiError.ShowDialog();
+                  this.mb = null;
                 }
                 // When the file cannot be created, an error mail is sent and the state is reset,
                 // the same as after success.
@@ -320,7 +319,7 @@ namespace DorvaVo
                 this.ClearVars();
                 this.ClearBgInfo();
                 this.WarteBG();
-                this.solroza = (clsSolroza) null;
+                this.solroza = null;
                 this.solroza = new clsSolroza();
               }
             }
@@ -335,22 +334,22 @@ namespace DorvaVo
     /// </summary>
     private void WriteBG2Log(string sn)
     {
-      string str1 = Path.Combine(this._LOGPATH, this._LOGBG);
+      string sLogDatei = Path.Combine(this._LOGPATH, this._LOGBG);
       if (!Directory.Exists(this._LOGPATH))
         Directory.CreateDirectory(this._LOGPATH);
-      string str3 = DateTime.Now.ToShortDateString();
-      string str4 = sn.ToUpper() + ";" + str3;
-      if (!File.Exists(str1))
+      string sDatum = DateTime.Now.ToShortDateString();
+      string sZeile = sn.ToUpper() + ";" + sDatum;
+      if (!File.Exists(sLogDatei))
       {
         // The handle from File.Create is closed before the StreamWriter opens the same file. The
         // header is placed in front of the first entry.
-        using (File.Create(str1))
-          str4 = this._LOGFILE + ": Erstellt am " + DateTime.Now.ToShortDateString() + " um " + DateTime.Now.ToLongTimeString() + Environment.NewLine + Environment.NewLine + str4;
+        using (File.Create(sLogDatei))
+          sZeile = this._LOGFILE + ": Erstellt am " + DateTime.Now.ToShortDateString() + " um " + DateTime.Now.ToLongTimeString() + Environment.NewLine + Environment.NewLine + sZeile;
       }
       try
       {
-        using (StreamWriter streamWriter = new StreamWriter(str1, true))
-          streamWriter.WriteLine(str4);
+        using (StreamWriter streamWriter = new StreamWriter(sLogDatei, true))
+          streamWriter.WriteLine(sZeile);
       }
       catch (Exception ex)
       {
@@ -391,7 +390,7 @@ namespace DorvaVo
           return false;
         if (this.bReadBgTimeOut)
         {
-          int num = (int) MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return false;
         }
         this.StopReadBgTimer();
@@ -450,7 +449,7 @@ namespace DorvaVo
           return false;
         if (this.bReadBgTimeOut)
         {
-          int num = (int) MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return false;
         }
         this.StopReadBgTimer();
@@ -461,14 +460,14 @@ namespace DorvaVo
         this.sBgDaten = this.sBgDaten.Replace("8F", string.Empty);
         this.sBgDaten.Trim();
         byte[] bytes = this._cHelp.HexStringToByteArray(this.sBgDaten);
-        string str1 = Encoding.Default.GetString(bytes, 0, bytes.Length);
-        string str2 = str1.Trim();
+        string sUhrRoh = Encoding.Default.GetString(bytes, 0, bytes.Length);
+        string sUhr = sUhrRoh.Trim();
         if (this._sSelClockLang == "DE")
-          str2 = this._cHelp.DeleteOtherThanAscii(str2);
-        int length = str2.Length;
+          sUhr = this._cHelp.DeleteOtherThanAscii(sUhr);
+        int length = sUhr.Length;
         // Requires at least 26 characters, or Substring throws; the catch then logs the error and
         // returns false. These two endings mean the device has not been knocked off yet.
-        string sEnde = str2.Substring(str2.Length - 26);
+        string sEnde = sUhr.Substring(sUhr.Length - 26);
         if (sEnde == "00200000000000002000000000" || sEnde == "00000000000000000000000000")
         {
           this.ShowMsgBox("Das Bediengerät ist noch nicht abgeschlagen!" + Environment.NewLine + "Sie müssen erst abschlagen.", "EXLAMATION");
@@ -479,15 +478,15 @@ namespace DorvaVo
           // Outside DE the reply carries two tab-separated fields. The second field is taken
           // first, and the record is again 26 characters long. Without a tab, sBgUhrensatz is left
           // unchanged.
-          if (str2.IndexOf('\t') > 0)
+          if (sUhr.IndexOf('\t') > 0)
           {
-            string[] strArray1 = str2.Split('\t');
+            string[] asFelder = sUhr.Split('\t');
             this.sBgUhrensatz = "";
-            this.sBgUhrensatz = strArray1[1].Substring(0, 4);
-            this.sBgUhrensatz += strArray1[1].Substring(8, 6);
-            this.sBgUhrensatz += strArray1[0].Substring(0, 4);
-            this.sBgUhrensatz += strArray1[0].Substring(8, 6);
-            this.sBgUhrensatz += strArray1[0].Substring(22, 6);
+            this.sBgUhrensatz = asFelder[1].Substring(0, 4);
+            this.sBgUhrensatz += asFelder[1].Substring(8, 6);
+            this.sBgUhrensatz += asFelder[0].Substring(0, 4);
+            this.sBgUhrensatz += asFelder[0].Substring(8, 6);
+            this.sBgUhrensatz += asFelder[0].Substring(22, 6);
           }
         }
         else
@@ -495,20 +494,20 @@ namespace DorvaVo
           this.bIsTestflug = false;
           // For DE, a 41-character reply starting with 13 zeros is padded to 42 characters and
           // marks a test flight. Any other length that is not 42 fails.
-          if (length == 41 && str2.Substring(0, 13) == "0000000000000")
+          if (length == 41 && sUhr.Substring(0, 13) == "0000000000000")
           {
-            str2 = "0" + str2;
+            sUhr = "0" + sUhr;
             this.bIsTestflug = true;
           }
-          if (str2.Length != 42)
+          if (sUhr.Length != 42)
             return false;
           // Builds a 26-character clock record from slices of 4, 6, 4, 6 and 6 characters. Every
           // offset assumes exactly 42 characters.
-          this.sBgUhrensatz = str2.Substring(0, 4);
-          this.sBgUhrensatz += str2.Substring(8, 6);
-          this.sBgUhrensatz += str2.Substring(14, 4);
-          this.sBgUhrensatz += str2.Substring(36, 6);
-          this.sBgUhrensatz += str2.Substring(22, 6);
+          this.sBgUhrensatz = sUhr.Substring(0, 4);
+          this.sBgUhrensatz += sUhr.Substring(8, 6);
+          this.sBgUhrensatz += sUhr.Substring(14, 4);
+          this.sBgUhrensatz += sUhr.Substring(36, 6);
+          this.sBgUhrensatz += sUhr.Substring(22, 6);
         }
         return true;
       }
@@ -532,7 +531,7 @@ namespace DorvaVo
           return false;
         if (this.bReadBgTimeOut)
         {
-          int num = (int) MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return false;
         }
         this.StopReadBgTimer();
@@ -542,25 +541,25 @@ namespace DorvaVo
         this.sBgDaten = this.sBgDaten.Replace("04", "");
         // "09" is treated as the field separator between records.
         this.sBgDaten = this.sBgDaten.Replace("09", ";");
-        string[] strArray1 = this.sBgDaten.Split(';');
-        string[] strArray2 = new string[strArray1.Length];
-        for (int index = 0; index < strArray1.Length; ++index)
+        string[] asSaetze = this.sBgDaten.Split(';');
+        string[] asSaetzeAscii = new string[asSaetze.Length];
+        for (int index = 0; index < asSaetze.Length; ++index)
         {
-          numArray = this._cHelp.HexStringToByteArray(strArray1[index]);
+          numArray = this._cHelp.HexStringToByteArray(asSaetze[index]);
           string str = Encoding.Default.GetString(numArray, 0, numArray.Length).Trim();
           string sAscii = this._cHelp.DeleteOtherThanAscii(str);
-          strArray2[index] = sAscii;
+          asSaetzeAscii[index] = sAscii;
           // Only records of exactly _BGFLUGDATEN_LEN characters are kept, and EG, US and CA also
           // accept _BGFLUGDATEN_LEN_INT100. A record ending in '=' is dropped.
           if (this._sSelClockLang != "EG" && this._sSelClockLang != "US" && this._sSelClockLang != "CA")
           {
-            if (strArray2[index].Length == this._BGFLUGDATEN_LEN && strArray2[index][strArray2[index].Length - 1] != '=')
-              this.lstFlugDaten.Add(strArray2[index]);
+            if (asSaetzeAscii[index].Length == this._BGFLUGDATEN_LEN && asSaetzeAscii[index][asSaetzeAscii[index].Length - 1] != '=')
+              this.lstFlugDaten.Add(asSaetzeAscii[index]);
           }
-          else if (strArray2[index].Length == this._BGFLUGDATEN_LEN || strArray2[index].Length == this._BGFLUGDATEN_LEN_INT100)
+          else if (asSaetzeAscii[index].Length == this._BGFLUGDATEN_LEN || asSaetzeAscii[index].Length == this._BGFLUGDATEN_LEN_INT100)
           {
-            if (strArray2[index][strArray2[index].Length - 1] != '=')
-              this.lstFlugDaten.Add(strArray2[index]);
+            if (asSaetzeAscii[index][asSaetzeAscii[index].Length - 1] != '=')
+              this.lstFlugDaten.Add(asSaetzeAscii[index]);
           }
         }
         this.sEinTauben = this.lstFlugDaten.Count.ToString();
@@ -602,7 +601,7 @@ namespace DorvaVo
             // Progress display that counts 21 characters per entry. For example, 42 characters
             // show 2.
             int num = Encoding.Default.GetString(bytes, 0, bytes.Length).Length / 21;
-            this.lblBgZuordnung.Text = string.Concat(num);
+            this.lblBgZuordnung.Text = num.ToString();
             Application.DoEvents();
           }
           else
@@ -612,7 +611,7 @@ namespace DorvaVo
           return false;
         if (this.bReadBgTimeOut)
         {
-          int num = (int) MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+          MessageBox.Show(this._cLang.sErrorReadTimeOut + Environment.NewLine + this._cLang.sMsgCheckVerbindung, this._cLang.sError, MessageBoxButtons.OK, MessageBoxIcon.Hand);
           return false;
         }
         this.StopReadBgTimer();
@@ -621,21 +620,21 @@ namespace DorvaVo
         this.sBgDaten = this.sBgDaten.Replace(this._GETBGZUORDNUNG, "");
         this.sBgDaten = this.sBgDaten.Replace("04", "");
         this.sBgDaten = this.sBgDaten.Replace("09", ";");
-        string[] strArray1 = this.sBgDaten.Split(';');
-        string[] strArray2 = new string[strArray1.Length];
-        string str1 = "";
-        for (int index = 0; index < strArray1.Length; ++index)
+        string[] asEintraege = this.sBgDaten.Split(';');
+        string[] asEintraegeAscii = new string[asEintraege.Length];
+        string sAlle = "";
+        for (int index = 0; index < asEintraege.Length; ++index)
         {
-          byte[] numArray2 = this._cHelp.HexStringToByteArray(strArray1[index]);
-          string str2 = Encoding.Default.GetString(numArray2, 0, numArray2.Length).Trim();
-          string str3 = this._cHelp.DeleteOtherThanAscii(str2);
-          strArray2[index] = str3;
-          this.lstZuordnung.Add(strArray2[index]);
-          str1 = str1 + strArray2[index] + Environment.NewLine;
+          byte[] numArray2 = this._cHelp.HexStringToByteArray(asEintraege[index]);
+          string sEintrag = Encoding.Default.GetString(numArray2, 0, numArray2.Length).Trim();
+          string sEintragAscii = this._cHelp.DeleteOtherThanAscii(sEintrag);
+          asEintraegeAscii[index] = sEintragAscii;
+          this.lstZuordnung.Add(asEintraegeAscii[index]);
+          sAlle = sAlle + asEintraegeAscii[index] + Environment.NewLine;
         }
         // Each entry plus its two-character line break is counted as 21 characters.
-        int num1 = str1.Length / 21;
-        this.lblBgZuordnung.Text = string.Concat(num1);
+        int num1 = sAlle.Length / 21;
+        this.lblBgZuordnung.Text = num1.ToString();
         return true;
       }
       catch (Exception ex)
@@ -665,10 +664,10 @@ namespace DorvaVo
         }
         for (int index1 = 0; index1 < this.lstFlugDaten.Count; ++index1)
         {
-          // The first 8 characters of a flight record are the chip code; the rest (str1) holds the
+          // The first 8 characters of a flight record are the chip code; the rest (sDaten) holds the
           // timing data. The assignment entries use the same 8-character chip prefix.
           string sChip = this.lstFlugDaten[index1].Substring(0, 8);
-          string str1 = this.lstFlugDaten[index1].Substring(8);
+          string sDaten = this.lstFlugDaten[index1].Substring(8);
           // For HU, the release-site code is taken from characters 16 to 19 of the first record
           // that matched. Every later record carrying that code is counted, whether or not it
           // matches. The first matching record is counted separately, where the code is set.
@@ -676,156 +675,156 @@ namespace DorvaVo
             ++this.iHuEinTauben;
           for (int index2 = 0; index2 < this.lstZuordnung.Count; ++index2)
           {
-            string str2 = this.lstZuordnung[index2].Substring(0, 8);
-            if (sChip == str2)
+            string sZuordnungChip = this.lstZuordnung[index2].Substring(0, 8);
+            if (sChip == sZuordnungChip)
             {
               if (this.sSelClockLang == "HU" && this.sHuAuflassortCode == "")
               {
                 this.sHuAuflassortCode = this.lstFlugDaten[index1].Substring(16, 4);
                 ++this.iHuEinTauben;
               }
-              string str3 = this.lstZuordnung[index2].Substring(8);
+              string sRing = this.lstZuordnung[index2].Substring(8);
               RegexUtilities regexUtilities = new RegexUtilities();
               // A single leading country letter is padded to two characters, for DE only, so that
               // the country field is always 2 characters wide.
-              if (!regexUtilities.IsBuchstabe(str3.Substring(1, 1)) && regexUtilities.IsBuchstabe(str3.Substring(0, 1)))
+              if (!regexUtilities.IsBuchstabe(sRing.Substring(1, 1)) && regexUtilities.IsBuchstabe(sRing.Substring(0, 1)))
               {
-                string str4 = str3.Substring(0, 1).PadRight(2);
+                string sLandFeld = sRing.Substring(0, 1).PadRight(2);
                 if (this.sSelClockLang == "DE")
-                  str3 = str4 + str3.Substring(1);
+                  sRing = sLandFeld + sRing.Substring(1);
               }
-              string s1 = "";
-              string str6 = str3.Substring(0, 2).Trim();
-              if ((str6 == "D" || str6 == "A") && this.sSelClockLang == "DE")
+              string sRingFeld = "";
+              string sLand = sRing.Substring(0, 2).Trim();
+              if ((sLand == "D" || sLand == "A") && this.sSelClockLang == "DE")
               {
-                string str4 = str6.PadRight(2);
-                string str7 = str3.Substring(2, 4);
-                string str8 = str3.Substring(6, 2);
-                string str9 = str3.Substring(8).PadLeft(4, '0');
+                string sLandFeld = sLand.PadRight(2);
+                string sVerband = sRing.Substring(2, 4);
+                string sJahr = sRing.Substring(6, 2);
+                string sNummer = sRing.Substring(8).PadLeft(4, '0');
                 // Example: "D 01232412" becomes "D " + "24" + "0123" + "0012" = "D 2401230012".
                 // The two-digit part moves in front of the four-digit part, and each part is
                 // padded to 4 characters.
-                str3 = this.sSelClockLang != "DE" ? str4 + str8 + str7.PadLeft(4, ' ') + str9.PadLeft(4, ' ') : str4 + str8 + str7.PadLeft(4, '0') + str9.PadLeft(4, '0');
+                sRing = this.sSelClockLang != "DE" ? sLandFeld + sJahr + sVerband.PadLeft(4, ' ') + sNummer.PadLeft(4, ' ') : sLandFeld + sJahr + sVerband.PadLeft(4, '0') + sNummer.PadLeft(4, '0');
               }
               else
               {
-                string str4 = str6.PadRight(2);
-                string str7 = str3.Substring(2, 2);
-                string str8 = str3.Substring(4);
-                string str9 = "";
-                string str10 = "";
-                if (regexUtilities.IsBuchstabe(str8.Substring(str8.Length - 1)))
+                string sLandFeld = sLand.PadRight(2);
+                string sJahr = sRing.Substring(2, 2);
+                string sRingRest = sRing.Substring(4);
+                string sNummer = "";
+                string sZusatz = "";
+                if (regexUtilities.IsBuchstabe(sRingRest.Substring(sRingRest.Length - 1)))
                 {
-                  str10 = str8.Substring(str8.Length - 1);
-                  str9 = str8.Substring(0, str8.Length - 1);
+                  sZusatz = sRingRest.Substring(sRingRest.Length - 1);
+                  sNummer = sRingRest.Substring(0, sRingRest.Length - 1);
                 }
                 else
-                  str9 = str8;
+                  sNummer = sRingRest;
                 // Example outside DE: "NL18123456A" becomes "NL" + "18" + "  123456" + "A". A
                 // trailing letter is split off so that only the digits are padded to 8. DE pads
                 // with zeros instead of spaces.
-                str3 = this.sSelClockLang != "DE" ? str4.PadRight(2) + str7 + str9.PadLeft(8, ' ') + str10 : str4.PadRight(2) + str7 + str9.PadLeft(8, '0') + str10;
+                sRing = this.sSelClockLang != "DE" ? sLandFeld.PadRight(2) + sJahr + sNummer.PadLeft(8, ' ') + sZusatz : sLandFeld.PadRight(2) + sJahr + sNummer.PadLeft(8, '0') + sZusatz;
               }
-              regexUtilities = (RegexUtilities) null;
+              regexUtilities = null;
               // The ring field is 13 characters wide for INT13 and 20 otherwise. Every offset used
               // further down depends on this width.
-              s1 = this._sIntVersion != "INT13" ? str3.PadRight(20) : str3.PadRight(13);
+              sRingFeld = this._sIntVersion != "INT13" ? sRing.PadRight(20) : sRing.PadRight(13);
               if (this._sSelClockLang == "DE")
               {
-                string sM = str1.Substring(50, 1) == "1" ? "M" : " ";
-                string sNr = str1.Substring(51, 2);
-                string sV = str1.Substring(53, 1) == "1" ? "V" : " ";
-                string sW = str1.Substring(54, 1) == "1" ? "W" : " ";
-                string sP = str1.Substring(55, 1) == "1" ? "P" : " ";
-                string sD = str1.Substring(56, 1) == "1" ? "D" : " ";
-                string sA = str1.Substring(57, 1) == "1" ? "A" : " ";
-                string sB = str1.Substring(58, 1) == "1" ? "B" : " ";
-                string sC = str1.Substring(59, 1) == "1" ? "C" : " ";
-                string sZeit1 = str1.Substring(8, 8);
-                string sZeit2 = str1.Substring(16, 8);
-                string sZeit3 = str1.Substring(24, 8);
+                string sM = sDaten.Substring(50, 1) == "1" ? "M" : " ";
+                string sNr = sDaten.Substring(51, 2);
+                string sV = sDaten.Substring(53, 1) == "1" ? "V" : " ";
+                string sW = sDaten.Substring(54, 1) == "1" ? "W" : " ";
+                string sP = sDaten.Substring(55, 1) == "1" ? "P" : " ";
+                string sD = sDaten.Substring(56, 1) == "1" ? "D" : " ";
+                string sA = sDaten.Substring(57, 1) == "1" ? "A" : " ";
+                string sB = sDaten.Substring(58, 1) == "1" ? "B" : " ";
+                string sC = sDaten.Substring(59, 1) == "1" ? "C" : " ";
+                string sZeit1 = sDaten.Substring(8, 8);
+                string sZeit2 = sDaten.Substring(16, 8);
+                string sZeit3 = sDaten.Substring(24, 8);
                 string sNullen = "".PadLeft(16, '0');
-                string s5 = "00";
-                string sTag = str1.Substring(6, 2);
+                string sFueller = "00";
+                string sTag = sDaten.Substring(6, 2);
                 string sTagErsteTaube = this.sTagErsteTaube;
                 string sFlugTagMon = this.sFlugTagMon;
-                int result1 = -1;
-                int result2 = -1;
-                int.TryParse(sTag, out result1);
-                int.TryParse(sTagErsteTaube, out result2);
+                int iTag = -1;
+                int iTagErsteTaube = -1;
+                int.TryParse(sTag, out iTag);
+                int.TryParse(sTagErsteTaube, out iTagErsteTaube);
                 // An arrival day lower than the first pigeon's day is taken to fall in the next
                 // month, so the month is raised by one. Example: first pigeon on day 30, this one
                 // on day 01, sFlugTagMon "05" gives "06".
-                if (result1 < result2)
+                if (iTag < iTagErsteTaube)
                 {
-                  int result3 = -1;
-                  int.TryParse(this.sFlugTagMon, out result3);
-                  if (result3 > -1)
+                  int iMonat = -1;
+                  int.TryParse(this.sFlugTagMon, out iMonat);
+                  if (iMonat > -1)
                   {
-                    int num = result3 + 1;
+                    int num = iMonat + 1;
                     sFlugTagMon = num.ToString().PadLeft(2, '0');
                   }
                 }
-                string str39 = s1 + "1" + str1.Substring(6, 2) + sFlugTagMon;
+                string sSatzKopf = sRingFeld + "1" + sDaten.Substring(6, 2) + sFlugTagMon;
                 // The DE record is the ring plus "1", day and month, then data characters 0 to 5
                 // and the flags in the order V W P M A B C D. The flags are read from the data in
                 // a different order. Then come the number, "00", three 8-character times, 16
                 // zeros, the chip code and "FF".
-                string str40 = str39 + str1.Substring(0, 6) + sV + sW + sP + sM + sA + sB + sC + sD + sNr + s5 + sZeit1 + sZeit2 + sZeit3 + sNullen + str2 + "FF";
-                this.lstSatzArt3.Add(str40);
+                string sSatz = sSatzKopf + sDaten.Substring(0, 6) + sV + sW + sP + sM + sA + sB + sC + sD + sNr + sFueller + sZeit1 + sZeit2 + sZeit3 + sNullen + sZuordnungChip + "FF";
+                this.lstSatzArt3.Add(sSatz);
                 break;
               }
               else
               {
-                int length = str1.Length;
-                string s5 = "";
-                string s6 = "";
-                string s7 = "";
-                string s8 = "";
-                string str38;
+                int length = sDaten.Length;
+                string sAnfang = "";
+                string sTagDaten = "";
+                string sMitte = "";
+                string sRest = "";
+                string sSatz;
                 // A 25-character data part carries its day at characters 8 and 9; other lengths
                 // carry it at characters 6 and 7.
                 if (length != 25)
                 {
-                  str38 = s1 + "1" + str1.Substring(6, 2) + this.sFlugTagMon + str1 + str2 + "FF";
+                  sSatz = sRingFeld + "1" + sDaten.Substring(6, 2) + this.sFlugTagMon + sDaten + sZuordnungChip + "FF";
                   if (this._sIntVersion == "INT13")
                   {
-                    s6 = str38.Substring(24, 2);
-                    s5 = str38.Substring(0, 14);
-                    s7 = str38.Substring(16, 8);
-                    s8 = str38.Substring(26);
+                    sTagDaten = sSatz.Substring(24, 2);
+                    sAnfang = sSatz.Substring(0, 14);
+                    sMitte = sSatz.Substring(16, 8);
+                    sRest = sSatz.Substring(26);
                   }
                   else
                   {
-                    s6 = str38.Substring(31, 2);
-                    s5 = str38.Substring(0, 21);
-                    s7 = str38.Substring(23, 8) + "00";
-                    s8 = str38.Substring(33);
+                    sTagDaten = sSatz.Substring(31, 2);
+                    sAnfang = sSatz.Substring(0, 21);
+                    sMitte = sSatz.Substring(23, 8) + "00";
+                    sRest = sSatz.Substring(33);
                   }
                 }
                 else
                 {
-                  str38 = s1 + "1" + str1.Substring(8, 2) + this.sFlugTagMon + str1 + str2 + "FF";
+                  sSatz = sRingFeld + "1" + sDaten.Substring(8, 2) + this.sFlugTagMon + sDaten + sZuordnungChip + "FF";
                   if (this._sIntVersion == "INT13")
                   {
-                    s6 = str38.Substring(24, 2);
-                    s5 = str38.Substring(0, 14);
-                    s7 = str38.Substring(16, 8);
-                    s8 = str38.Substring(26);
+                    sTagDaten = sSatz.Substring(24, 2);
+                    sAnfang = sSatz.Substring(0, 14);
+                    sMitte = sSatz.Substring(16, 8);
+                    sRest = sSatz.Substring(26);
                   }
                   else
                   {
-                    s6 = str38.Substring(33, 2);
-                    s5 = str38.Substring(0, 21);
-                    s7 = str38.Substring(23, 10);
-                    s8 = str38.Substring(35);
+                    sTagDaten = sSatz.Substring(33, 2);
+                    sAnfang = sSatz.Substring(0, 21);
+                    sMitte = sSatz.Substring(23, 10);
+                    sRest = sSatz.Substring(35);
                   }
                 }
                 // Reorders the record so that the two day characters from the data follow the "1"
                 // directly, and removes them from their place in the data. The non-INT13 short
                 // form pads the month block with "00".
-                string s10 = s5 + s6 + s7 + s8;
-                this.lstSatzArt3.Add(s10);
+                string sSatzNeu = sAnfang + sTagDaten + sMitte + sRest;
+                this.lstSatzArt3.Add(sSatzNeu);
                 break;
               }
             }

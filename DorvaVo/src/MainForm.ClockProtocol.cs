@@ -138,7 +138,7 @@ namespace DorvaVo
             }
             else
             {
-                this.lblComStatus.Text = String.Format("{0}", sTxt);
+                this.lblComStatus.Text = sTxt;
             }
 
             this.lblComStatus.ForeColor = clr;
@@ -342,9 +342,7 @@ namespace DorvaVo
             {
                 try
                 {
-                    byte[] b = this._cHelp.HexStringToByteArray(hexcmd);
-
-                    SendByteArray(b);
+                    SendByteArray(this._cHelp.HexStringToByteArray(hexcmd));
                 }
                 catch (Exception ex)
                 {
@@ -460,7 +458,7 @@ namespace DorvaVo
                 sRecvPrintHex += _cHelp.ByteArrayToHexString(comBuffer);
             
                 // 0x8D
-                if (_cHelp.GetFirstOccurance(141, buffer) > -1)
+                if (_cHelp.GetFirstOccurance(PON_RESULT, buffer) > -1)
                 {
                     this.ClearVars();
                     _bIsBg = true;
@@ -512,7 +510,6 @@ namespace DorvaVo
                 if (_cHelp.GetFirstOccurance(144, buffer) > -1)
                 {
                     StopTimerUhrenstreifen();
-                    bool bSaved = _bDoPrint;
                     _bDoPrint = false;
                 
                     sPrintText = "";
@@ -744,12 +741,12 @@ namespace DorvaVo
             sRecvLineCom = "";
 
             byte[] bAbschlag = new byte[5];
-            bAbschlag[0] = (byte) Convert.ToByte(ARSTATUS);
-            bAbschlag[1] = (byte) Convert.ToByte(ESA);
+            bAbschlag[0] = Convert.ToByte(ARSTATUS);
+            bAbschlag[1] = Convert.ToByte(ESA);
 
-            bAbschlag[2] = (byte) Convert.ToByte(ARNOT);
-            bAbschlag[3] = (byte) Convert.ToByte(ARNOT);
-            bAbschlag[4] = (byte) Convert.ToByte(TERM);
+            bAbschlag[2] = Convert.ToByte(ARNOT);
+            bAbschlag[3] = Convert.ToByte(ARNOT);
+            bAbschlag[4] = Convert.ToByte(TERM);
 
             _serialPort.Write(bAbschlag, 0, bAbschlag.Length);
 
@@ -796,7 +793,7 @@ namespace DorvaVo
         {
             if (this.InvokeRequired)
             {
-                // Call this same method but append THREAD NAME to the text
+                // DoPrint again on the UI thread
                 DoPrintCallback DPcallback = new DoPrintCallback(DoPrint);
                 this.Invoke(DPcallback);
             }
@@ -835,19 +832,19 @@ namespace DorvaVo
                     {
                         StopTimerUhrenstreifen();
                         HideInfoPanel();
-                        string erroR = _cLang.sErrorReadTimeOut + Environment.NewLine + Environment.NewLine;
+                        string sErr = _cLang.sErrorReadTimeOut + Environment.NewLine + Environment.NewLine;
                         if (solroza.Satz2.Count > 0)
                         {
-                            erroR += _cLang.sErrorReadTimeOut2Clock;
+                            sErr += _cLang.sErrorReadTimeOut2Clock;
                         }
                         else
                         {
-                            erroR += this._cLang.sErrorReReadClock;
+                            sErr += this._cLang.sErrorReReadClock;
                         }
                         this.ClearVars();
                         this.ClearBgInfo();
                         this.WarteBG();
-                        MessageBox.Show(erroR, _cLang.sTimeout.ToUpper(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(sErr, _cLang.sTimeout.ToUpper(), MessageBoxButtons.OK, MessageBoxIcon.Error);
                         return;
                     }
                 
@@ -1169,10 +1166,8 @@ namespace DorvaVo
                 this.sntp.Connect(6000, true);
                 sntp = null;
 
-                System.DateTime cPC = System.DateTime.Now;
                 this.StartSendTimeTimer(iSendTimeTimeOut);
 
-                int iMs = cPC.Millisecond;
                 DateTime dtCheck = DateTime.Now;
 
                 // Busy-waits until DateTime.Now returns a new value, so the frame starts on a
@@ -1199,8 +1194,6 @@ namespace DorvaVo
                     return false;
                 }
 
-                String send = "";
-
                 // The whole frame is sent twice, the second time about one second later with
                 // freshly computed fields. Each frame is 0x85, the six time bytes, 0x0D, the
                 // checksum, then 0x84.
@@ -1212,8 +1205,7 @@ namespace DorvaVo
                         return false;
                     }
                     //sende zeit
-                    send = "85";
-                    this.SendHexData(send);
+                    this.SendHexData("85");
                     for (int i = 0; i < 6; i++)
                     {
                         // sende Sek. Min. Std. Tag Monat Jahr
@@ -1223,8 +1215,7 @@ namespace DorvaVo
                     this.SendHexData("0D"); // immer 0D
                     this.SendHexData(sArr[6]); // Prüfsumme
                                                // sende (0x84)
-                    send = "84";
-                    this.SendHexData(send);
+                    this.SendHexData("84");
 
                     if (iN == 0)
                     {
@@ -1265,8 +1256,6 @@ namespace DorvaVo
         {
             try
             { 
-                string[] sReturn = new string[7];
-
                 // lokale Zeit
                 System.DateTime dtLocal = System.DateTime.Now;
 
@@ -1303,14 +1292,14 @@ namespace DorvaVo
 
                 // The time sent is taken from the PC clock. It is converted from UTC into the zone
                 // chosen above, not from the local clock directly.
-                System.DateTime ntpTime = System.DateTime.UtcNow;
+                System.DateTime dtUtcNow = System.DateTime.UtcNow;
                 
-                System.DateTime utcTime = System.TimeZoneInfo.ConvertTimeFromUtc(ntpTime, local);
+                System.DateTime dtZoneTime = System.TimeZoneInfo.ConvertTimeFromUtc(dtUtcNow, local);
 
-                Int32 ie = 0;
-                Int32 ie2;
+                Int32 iJahr = 0;
+                Int32 iChecksum;
                 
-                DateTime ntpCET;
+                DateTime dtSendTime;
                 // For PT or IT with bMustCalc, both the displayed local time and the time sent are
                 // moved by iStundenDiff hours. The TimeSpan arguments are days, hours, minutes and
                 // seconds.
@@ -1318,64 +1307,63 @@ namespace DorvaVo
                 {
                     TimeSpan ts = new TimeSpan(0, iStundenDiff, 0, 0);
                     dtLocal = dtLocal.Add(ts);
-                    ntpCET = utcTime.Add(ts);
+                    dtSendTime = dtZoneTime.Add(ts);
                 }
                 else
                 {
-                    ntpCET = utcTime;
+                    dtSendTime = dtZoneTime;
                 }
 
 
 
-                sDebugSendTime = ntpTime.ToString();
+                sDebugSendTime = dtUtcNow.ToString();
                 
 
                 string[] sTime = new string[7];
                 // This takes characters 2..3 of the year, so it needs a four-digit year. 2024
                 // becomes "24", which is 24 and is sent as hex "18".
-                ie = Convert.ToInt32((ntpCET.Year).ToString().Substring(2, 2));
+                iJahr = Convert.ToInt32(dtSendTime.Year.ToString().Substring(2, 2));
                 this.txtSendTime.Text = dtLocal.ToString();
                 //...(3) Sekunde
-                sTime[0] = ntpCET.Second.ToString("X2");
+                sTime[0] = dtSendTime.Second.ToString("X2");
      
                 //...(4) Minute
-                sTime[1] = ntpCET.Minute.ToString("X2");
+                sTime[1] = dtSendTime.Minute.ToString("X2");
 
                 //...(5) Stunde
-                sTime[2] = ntpCET.Hour.ToString("X2");
+                sTime[2] = dtSendTime.Hour.ToString("X2");
 
                 //...(6) Tag
-                sTime[3] = ntpCET.Day.ToString("X2");
+                sTime[3] = dtSendTime.Day.ToString("X2");
                 //...(7) Monat
-                sTime[4] = ntpCET.Month.ToString("X2");
+                sTime[4] = dtSendTime.Month.ToString("X2");
                 //...(8) Jahr
-                sTime[5] = ie.ToString("X2");
+                sTime[5] = iJahr.ToString("X2");
 
                 sTime[6] = "0";
                 // The checksum is the plain sum of the six decimal values. For the example above:
                 // 30+45+14+15+6+24 = 134, which is sent as "86".
-                ie2 = (ntpCET.Second +
-                      ntpCET.Minute +
-                      ntpCET.Hour +
-                      ntpCET.Day +
-                      ntpCET.Month +
-                      ie);
+                iChecksum = (dtSendTime.Second +
+                      dtSendTime.Minute +
+                      dtSendTime.Hour +
+                      dtSendTime.Day +
+                      dtSendTime.Month +
+                      iJahr);
 
-                sDebugSendTime = ntpCET.Second.ToString() + "." +
-                                 ntpCET.Minute.ToString() + "." +
-                                 ntpCET.Hour.ToString() + "." +
-                                 ntpCET.Day.ToString() + "." +
-                                 ntpCET.Month.ToString() + "." +
-                                 ie.ToString();
+                sDebugSendTime = dtSendTime.Second.ToString() + "." +
+                                 dtSendTime.Minute.ToString() + "." +
+                                 dtSendTime.Hour.ToString() + "." +
+                                 dtSendTime.Day.ToString() + "." +
+                                 dtSendTime.Month.ToString() + "." +
+                                 iJahr.ToString();
 
-                sTime[6] = (ie2).ToString("X2");
+                sTime[6] = iChecksum.ToString("X2");
                 return sTime;
             }
             catch (Exception ex)
             {
                 this.WriteLog(ex.Message, "GETZEITARR");
-                string[] foo = { "-1" };
-                return foo;
+                return new string[] { "-1" };
 
             }
         }
@@ -1398,7 +1386,6 @@ namespace DorvaVo
                     mbi = MessageBoxIcon.Question;
                     break;
                 case "EXCLAMATION":
-                    sText = "Achtung";
                     sText = this._cLang.sAchtung;
                     mbi = MessageBoxIcon.Exclamation;
                     break;

@@ -264,39 +264,38 @@ namespace DorvaVo
 							if (iNum > 0)
 							{
 								#region Tauben
-								int iFContinent = 30;
-								// DE has no case here, so iFContinent stays 30 and the two line
-								// lengths keep their current values. iFContinent is the column
-								// where the first-bird day is read.
+								int iPosTagErsteTaube = 30;
+								// DE has no case here, so iPosTagErsteTaube stays 30 and the two line
+								// lengths keep their current values.
 								switch(_sSelClockLang.ToUpper())
 								{
 									case "PT":
-										iFContinent = 26;
+										iPosTagErsteTaube = 26;
 										iLenTaubenStr = 79;
 										iLenTaubenStrNot = 79;
 										break;
 									case "IT":
-										iFContinent = 30;
+										iPosTagErsteTaube = 30;
 										iLenTaubenStr = 79;
 										iLenTaubenStrNot = 79;
 										break;
 									case "US":
-										iFContinent = 34;
+										iPosTagErsteTaube = 34;
 										iLenTaubenStr = 79;
 										iLenTaubenStrNot = 86;
 										break;
 									case "CA":
-										iFContinent= 34;
+										iPosTagErsteTaube= 34;
 										iLenTaubenStr = 79;
 										iLenTaubenStrNot = 86;
 										break;
 									case "HU":
-										iFContinent = 37;
+										iPosTagErsteTaube = 37;
 										iLenTaubenStr = 78;
 										iLenTaubenStrNot = 85;
 										break;
 									case "EG":
-										iFContinent = 34;
+										iPosTagErsteTaube = 34;
 										iLenTaubenStr = 79;
 										iLenTaubenStrNot = 86;
 										break;
@@ -327,22 +326,21 @@ namespace DorvaVo
 										sStatus = sLine.Substring(60, 1).Trim();
 										break;
 									case "IT":
-										int iMaxRfg = -1;
-										iMaxRfg = sLine.IndexOf(":");
+										int iColonPos = sLine.IndexOf(":");
 										int iStartPosAnkunft = 37;
 										int iStartPosEl = 46;
 										int iStartPosStatus = 66;
 										sRfg = sLine.Substring(0, 3).Trim();
 										sRfgNot = sLine.Substring(4, 3).Trim();
 										sRing = sLine.Substring(12, 13).Trim();
-										if (iMaxRfg > 30)
+										if (iColonPos > 30)
 										{
 											// When the first colon lies past column 30, the
 											// arrival, EL and status columns follow it. Example: a
 											// colon at 41 gives arrival at 39, EL at 48 and status
 											// at 68. A colon at 39 gives 37, 46 and 66, the fixed
 											// defaults below.
-											iStartPosAnkunft = iMaxRfg - 2;
+											iStartPosAnkunft = iColonPos - 2;
 											iStartPosEl = iStartPosAnkunft + 9;
 											iStartPosStatus = iStartPosEl + 20;
 											sAnkunft = sLine.Substring(iStartPosAnkunft, 8).Trim();
@@ -388,14 +386,14 @@ namespace DorvaVo
 
 								if (iNum == 1 && sTagErsteTaube == "")
 								{
-									sTagErsteTaube = sLine.Substring(iFContinent, 2);
+									sTagErsteTaube = sLine.Substring(iPosTagErsteTaube, 2);
 									sTagErsteTaube = sTagErsteTaube.Trim();
 								}
 								// If row 1 gave no day, the first later row whose status is not
 								// "V" supplies it.
 								if (sTagErsteTaube == "" && sStatus != "V")
 								{
-									sTagErsteTaube = sLine.Substring(iFContinent, 2);
+									sTagErsteTaube = sLine.Substring(iPosTagErsteTaube, 2);
 									sTagErsteTaube = sTagErsteTaube.Trim();
 								}
 
@@ -572,8 +570,8 @@ namespace DorvaVo
 				#region Abschlagszeit
 
 				_cLang.GetNeededField(_sSelClockLang);
-				string sKnockoff = _cLang.sFieldClosingKnockoff.Replace(" ", ""); ;
-				string sStarttime = _cLang.sFieldBasketingTime.Replace(" ", ""); ;
+				string sKnockoff = _cLang.sFieldClosingKnockoff.Replace(" ", "");
+				string sStarttime = _cLang.sFieldBasketingTime.Replace(" ", "");
 
 				for (int i = 14; i < rtfPrint.Lines.Length; i++)
 				{
@@ -593,8 +591,7 @@ namespace DorvaVo
 						if ((sLine.IndexOf(sEinRfg.ToUpper()) > -1) && (sLine.IndexOf(sEinRfl.ToUpper()) > -1))
 						{
 							sLinePos = rtfPrint.Lines[i].Trim();
-							string sEinsatzTauben = sLinePos.Substring(sLinePos.IndexOf(':') + 1,6).Trim(); ;
-							sPrintEingesetzteTauben = sEinsatzTauben;
+							sPrintEingesetzteTauben = sLinePos.Substring(sLinePos.IndexOf(':') + 1,6).Trim();
 						}
 					}
                     if (sLine.IndexOf(sStarttime.ToUpper()) > -1) // Einsetzzeit 
@@ -763,10 +760,7 @@ namespace DorvaVo
 				string sZnrKurz = sZeitbasis.Substring(0, 5);
 				sZeitbasis = sZeitbasis.Substring(5);
 
-				string sFlugKw = "-1";
-				sFlugKw = "XX";
-
-				sFlugKw = _cHelp.FlugKW(sFlugDatum);
+				string sFlugKw = _cHelp.FlugKW(sFlugDatum);
 				this.sFlugKw = sFlugKw;
 				string sVrgnum = "";
 				// Only the first ten characters of the serial number are used for the online
@@ -1109,7 +1103,7 @@ namespace DorvaVo
 				Application.DoEvents();
 				if (sUhrenstreifen != "" && sWdatei != "")
 				{
-					string sConditions = "";
+					string sRecipients = "";
 
 					clsSendMail sm = new clsSendMail();
 
@@ -1135,17 +1129,17 @@ namespace DorvaVo
 					{
 						for (int i = 0; i < listMail.Count; i++)
 						{
-							sConditions = sConditions + ";" + listMail[i];
+							sRecipients = sRecipients + ";" + listMail[i];
 						}
 					}
 
 					// The joined list has a leading ";" that is cut off here. With no addresses,
 					// the mail goes only to the club address, and a failed send still returns true
 					// because bSendResult and bShowMailError are cleared.
-					if (sConditions.Length > 1)
+					if (sRecipients.Length > 1)
 					{
-						sConditions = sConditions.Substring(1);
-						sm.sTo = sConditions;
+						sRecipients = sRecipients.Substring(1);
+						sm.sTo = sRecipients;
 						sm.sBcc = _sSolrozaSmtpTo;
 					}
 					else
@@ -1242,7 +1236,7 @@ namespace DorvaVo
 			timerMail.Enabled = false;
 		}
 
-		private void StartSendTimeTimer(int iTimeout = 30000)
+		private void StartSendTimeTimer(int iTimeout = iSendTimeTimeOut)
 		{
 			bSendTimeTimeOut = false;
 			timerSendTime.Enabled = true;
@@ -1292,12 +1286,10 @@ namespace DorvaVo
 				{
 
 
-					long iSec = 0;
-					long lDiff = 0;
+					long lDiff;
 
-					if (long.TryParse(sTimeDiff, out iSec))
+					if (long.TryParse(sTimeDiff, out lDiff))
 					{
-						lDiff = iSec;
 						// One second in either direction takes the singular label.
 						if (lDiff == 1 || lDiff == -1)
 						{

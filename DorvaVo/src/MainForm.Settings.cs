@@ -30,7 +30,7 @@ namespace DorvaVo
 		{
 		  // Any startup error flag closes the program. The return is needed because
 		  // Application.Exit does not stop this handler.
-		  if(bMd5Error ||bSntpError || bInetError || bFrmInfoXClick || bFrmServerErrorXClick) {
+		  if(bMd5Error ||bSntpError || bInetError || bFrmStartXClick || bFrmServerErrorXClick) {
 		    Application.Exit();
 		    return;
 		  }
@@ -73,8 +73,7 @@ namespace DorvaVo
 		  SetStatusBg(false);
 		  // sShowInfo tells SetLanguage which text to show again after a language change.
 		  sShowInfo = "WAITFORBG";
-		  string sMsg = _cLang.sWaitForBg; 
-		  ShowInfoPanel(sMsg, false, true);
+		  ShowInfoPanel(_cLang.sWaitForBg, false, true);
 		}
 		/// <summary>
 		///   Es kann eine Vorab-Dialogfrage erscheinen. Ist alles schon passiert, erscheint wieder die normale Abfrage
@@ -85,7 +84,7 @@ namespace DorvaVo
 		{
 		  // The close prompt, INI save and port cleanup run only when no error or update flag is
 		  // set. Otherwise the form closes without asking and without writing the INI.
-		  if (!bMd5Error &&!bInetError && !bSntpError && !bWantUpdate && !bRefTimeError && !bTimeZoneError && !bFrmInfoXClick && !bFrmServerErrorXClick) {
+		  if (!bMd5Error &&!bInetError && !bSntpError && !bWantUpdate && !bRefTimeError && !bTimeZoneError && !bFrmStartXClick && !bFrmServerErrorXClick) {
 		    // Button2 ("No") is the default, so pressing Enter does not close the program.
 		    if (MessageBox.Show(_cLang.sWantClose, _cLang.sQuit + "?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No) {
 		      bWantClose = false;
@@ -121,9 +120,9 @@ namespace DorvaVo
 		  // The time-shift menu appears only for the clock languages PT and IT. The comparison
 		  // here is case-sensitive.
 		  if (_sSelClockLang != "PT" && _sSelClockLang != "IT") {
-		    mnuTimeShift.Visible = false; ;
+		    mnuTimeShift.Visible = false;
 		  }else{
-		    mnuTimeShift.Visible = true; ;
+		    mnuTimeShift.Visible = true;
 		  }
 		  
 		  
@@ -419,7 +418,7 @@ namespace DorvaVo
 		  string sAkt = _cLang.GetVersion();
 		
 		  try {
-		    string sUrl = _cNet.GetSettings("lang", _cGAI._asVersion, "DE");
+		    string sServerVersion = _cNet.GetSettings("lang", _cGAI._asVersion, "DE");
 		
 		    // Versions are compared part by part, so "1.2.10" is newer than "1.2.9". An installed
 		    // version that does not parse counts as 0.0, one from the server as no update.
@@ -428,7 +427,7 @@ namespace DorvaVo
 		
 		    if (!Version.TryParse(sAkt, out vAkt)) vAkt = new Version(0, 0);
 		
-		    if (Version.TryParse(sUrl, out vCheck) && vAkt < vCheck) {
+		    if (Version.TryParse(sServerVersion, out vCheck) && vAkt < vCheck) {
 		      return true;
 		    }else{
 		      return false;
@@ -447,13 +446,9 @@ namespace DorvaVo
 		public bool UpdateLanguageFile()
 		{
 		  bool bRetVal = false;
-		  string sLng = _INI_LANG;
 		  string sFullPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), _INI_LANG);
 		
-		  string pcFile = sLng;
-		  string pcUrl = null;
-		
-		  pcUrl = updateUri + pcFile;
+		  string pcUrl = updateUri + _INI_LANG;
 		
 		  WebClient webClient = new WebClient();
 		
@@ -524,7 +519,7 @@ namespace DorvaVo
 	    splashScreen.Close();
 	    splashScreen.Dispose();
 	  }
-	  private void ShowFrmInfo()
+	  private void ShowFrmStart()
 	  {
 	    using(frmStart f = new frmStart(this)) {
 	      f.ShowDialog();
@@ -602,7 +597,7 @@ namespace DorvaVo
 		    Int32 iTS = 0;
 			// A time shift that does not parse becomes 0.
 			Int32.TryParse(sTs, out iTS);
-			_iTimeShift = (int) iTS;
+			_iTimeShift = iTS;
 		   
 		    sTimeZoneSelected = ini.ReadValue("TIMEZONE", "seltz", "");
 		    
@@ -687,8 +682,7 @@ namespace DorvaVo
 		    // are skipped, so gaps are allowed and iMailCount equals listMail.Count.
 		    for(int i = 0; i < iMaxMail;i++) {
 		      string sk = "mail" + i.ToString();
-		      string sAdr = "";
-		      sAdr = ini.IniReadValue("MAIL", sk);
+		      string sAdr = ini.IniReadValue("MAIL", sk);
 		      if (_cHelp.CheckString(sAdr)) {
 		        listMail.Add(sAdr);
 		        iMailCount += 1;
@@ -930,7 +924,7 @@ namespace DorvaVo
 		
 		private void SetPnlAllToCenter()
 		{
-		  pnlAllInfo.Location = new Point((int)(gbInfo.Size.Width / 2) - (pnlAllInfo.Size.Width / 2), (int)((gbInfo.Size.Height / 2)) - (pnlAllInfo.Size.Height / 2));
+		  pnlAllInfo.Location = new Point((gbInfo.Size.Width / 2) - (pnlAllInfo.Size.Width / 2), (gbInfo.Size.Height / 2) - (pnlAllInfo.Size.Height / 2));
 		  Application.DoEvents();
 		  pnlMain.Location = new Point((ClientSize.Width / 2) - (pnlMain.Size.Width / 2), pnlMain.Location.Y);
 		

@@ -343,12 +343,12 @@ namespace DorvaVo
         public char SCHLN = Convert.ToChar(0x80);
         public char INIT_XOR = Convert.ToChar(0xA5);
 
-        public char ESA400OK = Convert.ToChar('1');
-        public char ESA400NOTOK = Convert.ToChar('2');
+        public char ESA400OK = '1';
+        public char ESA400NOTOK = '2';
 
-        public char ARNOT = Convert.ToChar('0');
-        public char AROK = Convert.ToChar('1');
-        public char ARNOTOK = Convert.ToChar('2');
+        public char ARNOT = '0';
+        public char AROK = '1';
+        public char ARNOTOK = '2';
 
         public char ARSTATUS = Convert.ToChar(0x8c);
 
@@ -518,7 +518,7 @@ namespace DorvaVo
 
         public bool bCheckReferenzZeit;
         public bool bWaitForBg;
-        public bool bFrmInfoXClick;
+        public bool bFrmStartXClick;
         public bool bFrmServerErrorXClick;
         public bool bHaveCopyUhrenstreifen = false;
         public bool bIsTestflug;
@@ -663,7 +663,7 @@ namespace DorvaVo
             GetEmailSettings();
             MainFormSettings();
             SetLanguage();
-            ShowFrmInfo();
+            ShowFrmStart();
         }
 
         private bool _bIsBg

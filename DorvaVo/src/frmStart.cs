@@ -849,7 +849,7 @@ namespace DorvaVo
             {
                 if (!bBtnOkClick)
                 {
-                    mainForm.bFrmInfoXClick = true;
+                    mainForm.bFrmStartXClick = true;
                 }
             }
         }

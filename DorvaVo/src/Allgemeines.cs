@@ -50,11 +50,11 @@ namespace DorvaVo
 		/// </summary>
 		public List<string> Zusatz = new List<string>();
 		/// <summary>
-		/// Uhrenstreifen in Base64-Coded
+		/// Pfade der Uhrenstreifen-PDFs
 		/// </summary>
 		public List<string> Uhrenstreifen = new List<string>();
 		/// <summary>
-		/// Uhrenstreifen zum Senden in Base64-Coded
+		/// Pfad der Uhrenstreifen-PDF zum Senden
 		/// </summary>
 		public string UhrenStreifenSend = "";
 		/// <summary>
@@ -75,7 +75,6 @@ namespace DorvaVo
 		/// <returns></returns>
 		public bool AddSerno(string sn)
 		{
-			bool result;
 			if (this.LstSerno.Count == 0)
 			{
 				this.LstSerno.Add(sn);
@@ -84,14 +83,12 @@ namespace DorvaVo
 				foreach (string s in this.LstSerno)
 				{
 					if (s == sn) {
-						result = false;
-						return result;
+						return false;
 					}
 				}
 				this.LstSerno.Add(sn);
 			}
-			result = true;
-			return result;
+			return true;
 		}
 		/// <summary>
 		/// Züchtersatz (Satz1) anfügen
@@ -100,16 +97,13 @@ namespace DorvaVo
 		/// <returns></returns>
 		public bool AddZuechterSatz(string satz)
 		{
-			bool result;
 			if (this.Satz1.Count == 0)
 			{
 				this.Satz1.Add(satz);
 			} else if (this.Satz1[0] != satz) {
-				result = false;
-				return result;
+				return false;
 			}
-			result = true;
-			return result;
+			return true;
 		}
 		
 		/// <summary>
@@ -316,10 +310,10 @@ namespace DorvaVo
 			
 			try{
 				
-				string i = satz.Substring(0, 19);
+				string serno1 = satz.Substring(0, 19);
 				serno2 = satz.Substring(20);
 	
-				satz = i + this.iUhrNr + serno2;
+				satz = serno1 + this.iUhrNr + serno2;
 				
 				if (status == "!" || status == "#")
 				{
@@ -495,14 +489,14 @@ namespace DorvaVo
 										if (PruefeZeit1KleinerZeit2(tOld, tNew))
 										{
 											//verändere mit Daten
-											string sat1 = satz.Substring(0, 19);
+											string sStart = satz.Substring(0, 19);
 											// When the old time is earlier, the old char 19, the
 											// old time and the old tail from '*' are kept; only
 											// chars 30-91 come from the new record.
-											string sat2 = Satz3[index].Substring(19, 1);
-											string test0 = Satz3[index].Substring(Satz3[index].IndexOf('*'));
-											string test1 = satz.Substring(30, 62);
-											satz =  sat1 + sat2 + tOld + test1 + test0;
+											string sUhrNr = Satz3[index].Substring(19, 1);
+											string sEnd = Satz3[index].Substring(Satz3[index].IndexOf('*'));
+											string sMid = satz.Substring(30, 62);
+											satz =  sStart + sUhrNr + tOld + sMid + sEnd;
 										}
 										
 										satz = CheckBenennungen(satz, BenannteWerteValuesNeu, BenannteWerteValues);
@@ -637,8 +631,7 @@ namespace DorvaVo
 		{
 			// Whole seconds since 1970-01-01. DateTime.Kind is not taken into account, and integer
 			// division truncates.
-			long unixTimestamp = (date.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond;
-			return unixTimestamp;
+			return (date.Ticks - new DateTime(1970, 1, 1).Ticks) / TimeSpan.TicksPerSecond;
 		}
 		/// <summary>
 		/// Named values are chars 30-81. A new block of 8 spaces and 44 zeros does not overwrite a
@@ -670,12 +663,12 @@ namespace DorvaVo
 			{
 //verteilzeit
 				string cBand = satz.Substring(0, 19); 
-				string me = satz.Substring(20); 
+				string serno2 = satz.Substring(20); 
 				
 				string sNeu = "";
 				int index = -1;
 				bool b = false;
-				satz = cBand + this.iUhrNr + me;
+				satz = cBand + this.iUhrNr + serno2;
 				if (this.iUhrNr == 1)
 				{
 					if (status == "!" || status == "#")
@@ -871,10 +864,10 @@ namespace DorvaVo
 			try
 			{
 				//Satz 1: Züchterdaten
-				foreach (string satz3 in Satz1)
+				foreach (string satz1 in Satz1)
 				{
 					// sWdatei starts as null; string concatenation treats null as empty.
-					this.sWdatei = this.sWdatei + satz3 + Environment.NewLine;
+					this.sWdatei = this.sWdatei + satz1 + Environment.NewLine;
 				}
 				//Satz 2 Uhrendaten
 				foreach (string s in Satz2)
@@ -961,10 +954,10 @@ namespace DorvaVo
 				if (!File.Exists(fname)){
 					fileWDatei = createdTxt+Environment.NewLine+ this.sWdatei;
 				}
-				using (StreamWriter tesStreamWriter = new StreamWriter(fname, false))
+				using (StreamWriter streamWriter = new StreamWriter(fname, false))
 				{
-					tesStreamWriter.WriteLine(fileWDatei);
-					tesStreamWriter.Close();
+					streamWriter.WriteLine(fileWDatei);
+					streamWriter.Close();
 				}
 			}
 			catch (Exception)

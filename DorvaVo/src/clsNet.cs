@@ -165,8 +165,6 @@ namespace DorvaVo
 
                 nvc = null;
 
-                string response = System.Text.Encoding.ASCII.GetString(bytearray);
-
                 return System.Text.Encoding.ASCII.GetString(bytearray);
             }
 
@@ -178,7 +176,7 @@ namespace DorvaVo
         }
 
 
-        public string DownloadNewUpdater(string path, string f)
+        public string DownloadNewUpdater(string path, string nameOfFileToBeSaved)
         {
             string res = "-1";
 
@@ -186,9 +184,7 @@ namespace DorvaVo
             // http://www.csharp-examples.net/download-files/
 
             // source url of file
-            string nameOfFileToBeSaved = f;
-            string loc = null;
-            loc = GetUrl(updateUri) + nameOfFileToBeSaved;
+            string loc = GetUrl(updateUri) + nameOfFileToBeSaved;
 
             string nameOfFileWithCompletePath = Path.Combine(path, nameOfFileToBeSaved);
 
@@ -215,31 +211,22 @@ namespace DorvaVo
 
         public string[] CheckUpdate()
         {
-            string response;
+            string url = GetUrl(updateUri) + updateTxt;
 
-            string gg = updateUri;
-            string sTmpFile = updateTxt;
-            string ulr = null;
-            ulr = GetUrl(gg) + sTmpFile;
-
-            string version = string.Empty;
             string sVersion = "0.0.0";
             string sDatum = "00.00.0000";
 
             WebClient client = new System.Net.WebClient();
             try
             {
-                using (StreamReader reader = new System.IO.StreamReader(client.OpenRead(ulr)))
+                using (StreamReader reader = new System.IO.StreamReader(client.OpenRead(url)))
                 {
                     string[] words = new string[2];
                     words[0] = reader.ReadLine();
-                    string s = words[0].Substring(words[0].IndexOf('=') + 1);
-                    sVersion = s;
-                    response = s;
+                    sVersion = words[0].Substring(words[0].IndexOf('=') + 1);
 
                     words[1] = reader.ReadLine();
-                    string s1 = words[1].Substring(words[1].IndexOf('=') + 1);
-                    sDatum = s1;
+                    sDatum = words[1].Substring(words[1].IndexOf('=') + 1);
                 }
             }
             catch (System.Exception)
@@ -249,9 +236,7 @@ namespace DorvaVo
             }
             finally { client.Dispose(); }
 
-            string[] arrayUpdateInfo = { sVersion, sDatum };
-
-            return arrayUpdateInfo;
+            return new[] { sVersion, sDatum };
         }
 
 
@@ -259,17 +244,13 @@ namespace DorvaVo
         {
             bool b;
 
-            string sTmpFile = updateInfo;
-            string loc = Path.Combine(pfad, sTmpFile);
-
-            string ff = sTmpFile;
-            string ulr = null;
-            ulr = GetUrl(updateUri) + ff;
+            string loc = Path.Combine(pfad, updateInfo);
+            string url = GetUrl(updateUri) + updateInfo;
 
             WebClient client = new System.Net.WebClient();
             try
             {
-                Uri Url = new System.Uri(ulr);
+                Uri Url = new System.Uri(url);
                 client.Headers.Add("Accept: text/html, application/xhtml+xml, */*");
                 client.Headers.Add("User-Agent: Mozilla/5.0 (compatible; MSIE 10.6; Windows NT 6.1; Trident/5.0; InfoPath.2; SLCC1; .NET CLR 3.0.4506.2152; .NET CLR 3.5.30729; .NET CLR 2.0.50727) 3gpp-gba UNTRUSTED/1.0");
 

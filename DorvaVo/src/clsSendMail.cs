@@ -149,9 +149,7 @@ namespace DorvaVo
             char trenner = ';';
             if (addr.IndexOf(',') > -1) { trenner = ','; }
 
-            string[] name = addr.Split(trenner);
-
-            return name;
+            return addr.Split(trenner);
         }
 
         public void SendAndWait()
@@ -173,11 +171,11 @@ namespace DorvaVo
 
             // Check ob alle wichtigen EMail-Adressen vorhanden sind
             // -----------------------------------------------------
-            string IsValid = CheckVars();
-            if (IsValid != "-1")
+            string sCheck = CheckVars();
+            if (sCheck != "-1")
             {
                 IsError = true;
-                sErrMsg = IsValid;
+                sErrMsg = sCheck;
                 return;
             }
 
@@ -267,8 +265,8 @@ namespace DorvaVo
                     catch (SmtpException ex)
                     {
                         IsError = true;
-                        sErrMsg = ex.Message.ToString();
-                        sErrInnerException = ex.InnerException != null ? ex.InnerException.Message.ToString() : null;
+                        sErrMsg = ex.Message;
+                        sErrInnerException = ex.InnerException != null ? ex.InnerException.Message : null;
                         System.Threading.Thread.Sleep(wartezeit);
 
                     }
@@ -301,11 +299,11 @@ namespace DorvaVo
 
             // Check ob alle wichtigen EMail-Adressen vorhanden sind
             // -----------------------------------------------------
-            string IsValid = CheckVars();
-            if (IsValid != "-1")
+            string sCheck = CheckVars();
+            if (sCheck != "-1")
             {
                 IsError = true;
-                sErrMsg = IsValid;
+                sErrMsg = sCheck;
                 return;
             }
 
@@ -401,20 +399,20 @@ namespace DorvaVo
 
         private string CheckVars()
         {
-            string iret = "-1";
+            string sRet = "-1";
 
             if (string.IsNullOrEmpty(_sTo) || string.IsNullOrWhiteSpace(_sTo))
             {
-                iret = "Sie haben keine Empfänger-Adresse angegeben.";
-                return iret;
+                sRet = "Sie haben keine Empfänger-Adresse angegeben.";
+                return sRet;
             }
             if (string.IsNullOrEmpty(_sFrom) || string.IsNullOrWhiteSpace(_sFrom))
             {
-                iret = "Sie haben keine Absender-Adresse angegeben.";
-                return iret;
+                sRet = "Sie haben keine Absender-Adresse angegeben.";
+                return sRet;
             }
 
-            return iret;
+            return sRet;
         }
         #region setNewEncoding
         public void SetEncoding(string sSubject, string sBody)

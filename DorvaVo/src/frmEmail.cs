@@ -19,7 +19,7 @@ namespace DorvaVo
 		private MainForm mainForm;
 		private List<Panel> listPnl;
 		private clsIniFile ini;
-		private int iMails;
+		private int iPnlIdx;
 		
 		private IContainer components;
 		public CheckBox chkKeineEmail;
@@ -86,8 +86,7 @@ namespace DorvaVo
 		{
 			// lblMailInfo is overwritten again with the language text in FrmEmailShown.
 			Text = mainForm.Text + " - " + mainForm._cLang.sGbSmtp;
-			string sInfo = "Bitte geben Sie unten Ihre E-Mail-Adresse und rechts die Empfängeradressen ein.";
-			lblMailInfo.Text = sInfo;
+			lblMailInfo.Text = "Bitte geben Sie unten Ihre E-Mail-Adresse und rechts die Empfängeradressen ein.";
 		}
 		
 		/// <summary>
@@ -218,15 +217,15 @@ namespace DorvaVo
 		{
 			// Panel zur Collection hinzufügen
 			listPnl.Add(new Panel());
-			// iMails is the index of the panel just added, and the label number is two higher, so
+			// iPnlIdx is the index of the panel just added, and the label number is two higher, so
 			// the first dynamic panel (index 0) shows "E-Mail 2".
-			iMails = listPnl.Count - 1;
-			int nr = iMails + 2;
+			iPnlIdx = listPnl.Count - 1;
+			int nr = iPnlIdx + 2;
 			
 			// The suffix equals the list index; the remove icon's own "irm_" name is not what
 			// removal reads.
-			listPnl[iMails].Name = "Mail_" + (listPnl.Count - 1);
-			listPnl[iMails].Size = new Size(359, 28);
+			listPnl[iPnlIdx].Name = "Mail_" + iPnlIdx;
+			listPnl[iPnlIdx].Size = new Size(359, 28);
 			
 			Label lMail2 = new Label();
 			lMail2.Name = "email_" + nr;
@@ -261,20 +260,20 @@ namespace DorvaVo
 			//Löschen-Button
 			PictureBox imgRemoveMail2 = new PictureBox();
 			imgRemoveMail2.Location = new Point(310, 3);
-			imgRemoveMail2.Name = "irm_" + (listPnl.Count - 1).ToString();
+			imgRemoveMail2.Name = "irm_" + iPnlIdx;
 			imgRemoveMail2.Size = new Size(20, 20);
 			imgRemoveMail2.TabStop = false;
 			imgRemoveMail2.Image = ilMail.Images[1];
 			imgRemoveMail2.Click += new EventHandler(ImgRemoveMailClick);
 			
 			// Controls ins jeweilige Panel laden
-			listPnl[iMails].Controls.Add(lMail2);
-			listPnl[iMails].Controls.Add(txtMail2);
-			listPnl[iMails].Controls.Add(imgAddMail2);
-			listPnl[iMails].Controls.Add(imgRemoveMail2);
+			listPnl[iPnlIdx].Controls.Add(lMail2);
+			listPnl[iPnlIdx].Controls.Add(txtMail2);
+			listPnl[iPnlIdx].Controls.Add(imgAddMail2);
+			listPnl[iPnlIdx].Controls.Add(imgRemoveMail2);
 			
 			// Panels ins Flowlayout laden
-			flowNewMail.Controls.Add(listPnl[iMails]);
+			flowNewMail.Controls.Add(listPnl[iPnlIdx]);
 		}
 		
 		/// <summary>

@@ -87,7 +87,7 @@ namespace DorvaVo
             lblStatus.Visible = false;
             rtfStatus.Visible = true;
             rtfStatus.Text = "";
-            rtfStatus.ForeColor = System.Drawing.ColorTranslator.FromHtml("#00497c");
+            rtfStatus.ForeColor = colorSolroza;
             string sOut = Environment.NewLine;
             if (mainForm.bInetError)
             {
@@ -226,7 +226,7 @@ namespace DorvaVo
                     System.Threading.Thread.Sleep(300);
                     if (CheckUpdaterExists())
                     {
-                        lblStatus.Text = mainForm._cLang.sCheckForUpdates; ;
+                        lblStatus.Text = mainForm._cLang.sCheckForUpdates;
                         Application.DoEvents();
                         Check4Update();
 
@@ -390,7 +390,7 @@ namespace DorvaVo
                     System.Threading.Thread.Sleep(300);
                     if (CheckUpdaterExists())
                     {
-                        lblStatus.Text = mainForm._cLang.sCheckForUpdates; ;
+                        lblStatus.Text = mainForm._cLang.sCheckForUpdates;
                         Application.DoEvents();
                         Check4Update();
 
@@ -525,11 +525,11 @@ namespace DorvaVo
                 clsFileHelper cdch = new clsFileHelper();
                 try
                 {
-                    String sql = Path.Combine(mainForm._PATH2WD, mainForm._BUDIR);
-                    if (cdch.CheckDirectoryExists(sql, false))
+                    String sBuDir = Path.Combine(mainForm._PATH2WD, mainForm._BUDIR);
+                    if (cdch.CheckDirectoryExists(sBuDir, false))
                     {
                         String sEndPath = Path.Combine(mainForm._PATHTOMYDOCUMENTS, mainForm._TFADIR);
-                        if (cdch.CopyFilesFromTo(sql, sEndPath))
+                        if (cdch.CopyFilesFromTo(sBuDir, sEndPath))
                         {
                             mainForm.bHaveCopyUhrenstreifen = true;
                         }
@@ -646,8 +646,7 @@ namespace DorvaVo
             String sInstalledVer = mainForm._cGAI._asVersion.Substring(mainForm._cGAI._asVersion.IndexOf(':') + 1).Trim();
             try
             {
-                String[] sUpDate = new String[2];
-                sUpDate = mainForm._cNet.CheckUpdate();
+                String[] sUpDate = mainForm._cNet.CheckUpdate();
                 String sNeuVer = sUpDate[0];
                 if (sNeuVer != "0.0.0")
                 {
@@ -699,7 +698,7 @@ namespace DorvaVo
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Das Update konnte nicht ausgeführt werden." + System.Environment.NewLine + ex.Message.ToString(), "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show("Das Update konnte nicht ausgeführt werden." + System.Environment.NewLine + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 btnOk.Enabled = true;
             }
         }
@@ -805,7 +804,7 @@ namespace DorvaVo
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Fehler bei der Programmintegrität." + System.Environment.NewLine + ex.Message.ToString(), "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Fehler bei der Programmintegrität." + System.Environment.NewLine + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             return false;
         }
@@ -825,7 +824,7 @@ namespace DorvaVo
             }
             catch (Exception ex)
             {
-                MessageBox.Show("Fehler bei der Kompatibilitätsprüfung (002)." + System.Environment.NewLine + ex.Message.ToString(), "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Fehler bei der Kompatibilitätsprüfung (002)." + System.Environment.NewLine + ex.Message, "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 return "-1";
             }
             finally

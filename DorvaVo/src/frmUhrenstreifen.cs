@@ -38,7 +38,7 @@ namespace DorvaVo
 		
 		void FrmUhrenstreifenLoad(object sender, EventArgs e)
 		{
-            PATH2US = Path.Combine(mainForm._PATH2WD, "backup");
+            PATH2US = Path.Combine(mainForm._PATH2WD, mainForm._BUDIR);
             Text = mainForm._cLang.sMsgFuCaption + " - " + mainForm._cGAI._asProduct;
             lblUsInfo.Text = mainForm._cLang.sMsgFuInfoShowPdf;
         }
@@ -56,27 +56,27 @@ namespace DorvaVo
 			
 			lvFiles.SmallImageList = imgList;
 
-            string date = "";
-            string groestezeile;
-            string groesteie;
+            string sZuechterNr = "";
+            string sFileName;
+            string sCreationTime;
             // Walks the sorted list backwards; each entry is "creation time;file name" as built in
             // LadeFiles. The order shown is decided by the comparer set below.
             for(int i = lstFiles.Count - 1; i >= 0; i--) {
 				string[] d = lstFiles[i].Split(';');
-				groesteie = d[0];
-				groestezeile = d[1];
+				sCreationTime = d[0];
+				sFileName = d[1];
                 // Pieced from fixed positions of the file name: a name starting "abcdefgh_ijklm"
                 // gives "bcd ef ij klm". A name without '_' takes its last two pieces from its
                 // start.
-                date = groestezeile.Substring(1, 3) + " " + groestezeile.Substring(4, 2) + " " + groestezeile.Substring(groestezeile.IndexOf('_') + 1, 2)
-                    + " " + groestezeile.Substring(groestezeile.IndexOf('_') + 3, 3);
+                sZuechterNr = sFileName.Substring(1, 3) + " " + sFileName.Substring(4, 2) + " " + sFileName.Substring(sFileName.IndexOf('_') + 1, 2)
+                    + " " + sFileName.Substring(sFileName.IndexOf('_') + 3, 3);
 				ListViewItem lvi = new ListViewItem();
 				lvi.ImageIndex = 0;
 				// Subitem order matters: subitem 2 is read back as the file name on selection, and
 				// subitem 3 holds the creation time the comparer parses.
-				lvi.SubItems.Add(date);
-                lvi.SubItems.Add(groestezeile.ToString());
-                lvi.SubItems.Add(groesteie);
+				lvi.SubItems.Add(sZuechterNr);
+                lvi.SubItems.Add(sFileName);
+                lvi.SubItems.Add(sCreationTime);
                 lvFiles.Items.Add(lvi);
 			}
             // Assigning the sorter sorts at once, newest creation time first.
@@ -89,9 +89,8 @@ namespace DorvaVo
 		/// </summary>
 		bool LadeFiles() {
 			try {
-				string path = Path.Combine(mainForm._PATH2WD, "backup");
+				string path = Path.Combine(mainForm._PATH2WD, mainForm._BUDIR);
 				if ( !Directory.Exists(path) ) {
-					string msg = mainForm._cLang.sMsgFuNoClockroll;
 					MessageBox.Show(mainForm._cLang.sMsgFuNoClockroll, mainForm._cLang.sInformation, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 					return false;
 				}
@@ -103,11 +102,11 @@ namespace DorvaVo
                         // Only names longer than 25 characters are listed, which also keeps the
                         // fixed substrings at the start of the name in range.
                         if (fn.Length > 25) {
-                            // The date used for sorting is the file's creation time, not anything
+                            // The sZuechterNr used for sorting is the file's creation time, not anything
                             // in its name.
-                            DateTime GroesteieZeit = File.GetCreationTime(file);
-                            string sGroesteieFile = GroesteieZeit.ToString() + ";" + fn;
-                            lstFiles.Add(sGroesteieFile);
+                            DateTime dtCreation = File.GetCreationTime(file);
+                            string sEntry = dtCreation.ToString() + ";" + fn;
+                            lstFiles.Add(sEntry);
                         }
                     }
                     // This sorts the culture-formatted time as text, which need not be

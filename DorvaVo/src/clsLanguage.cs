@@ -381,11 +381,7 @@ namespace DorvaVo
         private string stdFieldClockroll = "Knockoff-List";
         public string sFieldClockroll = "";
 
-        /// <summary>
-        /// The default name ends in KnockoffTime, but the matching public field is
-        /// sFieldClosingKnockoff, which matches the default's text.
-        /// </summary>
-        private string stdFieldKnockoffTime = "Closing Knockoff";
+        private string stdFieldClosingKnockoff = "Closing Knockoff";
         public string sFieldClosingKnockoff = "";
 
         private string stdFieldRemoteKnockoff = "Remote Knockoff";
@@ -778,7 +774,6 @@ namespace DorvaVo
             sCurrentLanguage = _cIr.GetValue("currentLanguage", lang, stdCurrentLanguage);
             // The key is lSelClockLanguage, which is longer than the field and default names.
             slSelClockLang = _cIr.GetValue("lSelClockLanguage", lang, stdlSelClockLang);
-            sCurrentLanguage = _cIr.GetValue("currentLanguage", lang, stdCurrentLanguage);
             sGbUiLanguage = _cIr.GetValue("gbUiLanguage", lang, stdGbUiLanguage);
             sGbClockLanguage = _cIr.GetValue("gbClockLanguage", lang, stdGbClockLanguage);
             slSelFlugKw = _cIr.GetValue("lSelFlugKw", lang, stdlSelFlugKw);
@@ -847,8 +842,7 @@ namespace DorvaVo
             sOneBg = _cIr.GetValue("sonebg", lang, stdOneBg);
             sMoreBg = _cIr.GetValue("smorebg", lang, stdMoreBg);
             sAnzahlBg = _cIr.GetValue("sanzahlbg", lang, stdAnzahlBg);
-            // The key notactivated shares no part of its name with the field
-            // sMsgSerNoNotActivated.
+            // The key is notactivated.
             sMsgSerNoNotActivated = _cIr.GetValue("notactivated", lang, stdMsgSerNoNotActivated);
             sRvFlug = _cIr.GetValue("rvflug", lang, stdRvFlug);
             sNationalFlug = _cIr.GetValue("nationalflug", lang, stdNationalFlug);
@@ -871,9 +865,8 @@ namespace DorvaVo
             // This uses the same key and default as sClockRoll in the constructor. The two values
             // differ only when lang here differs from the constructor's lang.
             sFieldClockroll = _cIr.GetValue("clockroll", lang, stdFieldClockroll);
-            // The key is knockofftime, but the text goes into sFieldClosingKnockoff, with
-            // stdFieldKnockoffTime ("Closing Knockoff") as the default.
-            sFieldClosingKnockoff = _cIr.GetValue("knockofftime", lang, stdFieldKnockoffTime);
+            // The key is knockofftime.
+            sFieldClosingKnockoff = _cIr.GetValue("knockofftime", lang, stdFieldClosingKnockoff);
             sFieldRemoteKnockoff = _cIr.GetValue("remoteknockoff", lang, stdFieldRemoteKnockoff);
             sFieldBasketingTime = _cIr.GetValue("basketingtime", lang, stdFieldBasketingTime);
         }
@@ -891,7 +884,7 @@ namespace DorvaVo
 
         /// <summary>
         /// Methode zum holen der Versionsnummer
-        /// Die Liquid Language Dateien gibt es nur einmal
+        /// Die Sprachdatei lang.ini gibt es nur einmal
         /// und nicht in einer übersetzten Version
         /// </summary>
         /// <returns></returns>

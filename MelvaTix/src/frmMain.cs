@@ -64,8 +64,8 @@ namespace MelvaTix
 				this.Cursor = Cursors.Default;
 				lblDown.Text = _cLang.sCheckSolrozaServerOk;
 
-				string sFile = aParams[2] + @"/" + aParams[3];
-				if (CheckUrlIsValid(sFile))
+				string sUrl = aParams[2] + @"/" + aParams[3];
+				if (CheckUrlIsValid(sUrl))
 				{
 					StartDownload();
 				}
@@ -103,8 +103,8 @@ namespace MelvaTix
 			if (aParams != null)
 			{
 				lblProgramm.Text = aParams[0];
-				lblVersion.Text = aParams[4].ToString();
-				lblDatum.Text = aParams[5].ToString();
+				lblVersion.Text = aParams[4];
+				lblDatum.Text = aParams[5];
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace MelvaTix
 			}
 		}
 
-		private bool CheckSolrozaServer(string url = "solroza.example", int versuche = 3, int timeout = 1000)
+		private bool CheckSolrozaServer(string host = "solroza.example", int versuche = 3, int timeout = 1000)
 		{
 			// CheckOnlineState
 			bool bExitValue = false;
@@ -161,7 +161,7 @@ namespace MelvaTix
 			{
 				for (int i = versuche; ((i > 0) && (!bExitValue)); i--)
 				{
-					if ((p.Send(url, timeout)).Status == IPStatus.Success)
+					if ((p.Send(host, timeout)).Status == IPStatus.Success)
 					{
 						bExitValue = true;
 					}
@@ -222,17 +222,17 @@ namespace MelvaTix
 			{
 				try
 				{
-					double bytesIn = double.Parse(e.BytesReceived.ToString());
-					double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+					double bytesIn = e.BytesReceived;
+					double totalBytes = e.TotalBytesToReceive;
 					double percentage = bytesIn / totalBytes * 100;
 					// without a content length (-1) the share is not known: label and bar stay as they are
 					if (totalBytes <= 0) return;
 
-					var s1 = CalcBytes(bytesIn, @"mb");  // 2.34 mb
-					var s2 = CalcBytes(totalBytes, @"mb");  // 15.55 mb
-					lblDown.Text = string.Format(_cLang.sDownProzent, s1, s2, Math.Truncate(percentage).ToString());
+					var sReceived = CalcBytes(bytesIn, @"mb");  // 2.34 mb
+					var sTotal = CalcBytes(totalBytes, @"mb");  // 15.55 mb
+					lblDown.Text = string.Format(_cLang.sDownProzent, sReceived, sTotal, Math.Truncate(percentage));
 
-					progressBar1.Value = int.Parse(Math.Truncate(percentage).ToString());
+					progressBar1.Value = (int)Math.Truncate(percentage);
 				}
 				catch (Exception ex)
 				{
@@ -247,8 +247,8 @@ namespace MelvaTix
 			{
 				if (e.Error != null)
 				{
-					MessageBox.Show(e.Error.Message.ToString(), _cLang.sFehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					lblDown.Text = e.Error.Message.ToString();
+					MessageBox.Show(e.Error.Message, _cLang.sFehler, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					lblDown.Text = e.Error.Message;
 				}
 				else
 				{
@@ -284,13 +284,11 @@ namespace MelvaTix
 			{
 				if (to == "kb")
 				{
-					double res = (val / 1024);
-					return res.ToString("0.00") + " kb";
+					return (val / 1024).ToString("0.00") + " kb";
 				}
 				if (to == "mb")
 				{
-					double res = (val / 1024 / 1024);
-					return res.ToString("0.00") + " mb";
+					return (val / 1024 / 1024).ToString("0.00") + " mb";
 				}
 				return "0";
 			}

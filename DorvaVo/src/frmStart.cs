@@ -522,14 +522,14 @@ namespace DorvaVo
             {
                 lblStatus.Text = mainForm._cLang.sWirdVorbereitet;
                 Application.DoEvents();
-                clsFileHelper cdch = new clsFileHelper();
+                clsFileHelper cFileHelper = new clsFileHelper();
                 try
                 {
                     String sBuDir = Path.Combine(mainForm._PATH2WD, mainForm._BUDIR);
-                    if (cdch.CheckDirectoryExists(sBuDir, false))
+                    if (cFileHelper.CheckDirectoryExists(sBuDir, false))
                     {
                         String sEndPath = Path.Combine(mainForm._PATHTOMYDOCUMENTS, mainForm._TFADIR);
-                        if (cdch.CopyFilesFromTo(sBuDir, sEndPath))
+                        if (cFileHelper.CopyFilesFromTo(sBuDir, sEndPath))
                         {
                             mainForm.bHaveCopyUhrenstreifen = true;
                         }
@@ -550,7 +550,7 @@ namespace DorvaVo
                 }
                 finally
                 {
-                    cdch = null;
+                    cFileHelper = null;
                 }
                 mainForm.WriteCopyUhrenstreifenToIni();
             }
